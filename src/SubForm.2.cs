@@ -1,6 +1,7 @@
 using java.lang;
-using bririlin.unity.ui;
-using bririlin.unity.surface;
+using kairo.unity.ui;
+using kairo.unity.surface;
+using static form.GameForm;
 
 namespace form
 {
@@ -635,14 +636,14 @@ namespace form
 					GameView.AddTouch(g,17,-1000,-1000,2000,2000,0,TouchOption.Drag(1,1).Flag(40));
 				}
 				else {
-					GameView.AddTouch(g,17,0,0,GameForm.VIEW_W, GameForm.VIEW_H+23,0,bririlin.unity.surface.TouchOption.Drag(1,1));
+					GameView.AddTouch(g,17,0,0,GameForm.VIEW_W, GameForm.VIEW_H+23,0,kairo.unity.surface.TouchOption.Drag(1,1));
 				}				
 				
 				int WX = 0 + gameWidth/2+GameForm.MapMaxY*4-((GameForm.MapMaxX*4+GameForm.MapMaxY*4)/2)-2;
 				int TMapY = view_.GetGameHeight()/2 - 60;
 				if (miniMap == null)
 				{
-					miniMap = bririlin.unity.graphics.Offscreen.CreateOffscreen(graphic=>
+					miniMap = kairo.unity.graphics.Offscreen.CreateOffscreen(graphic=>
 					{
 						for (var zy = 0;zy < MapMaxY;zy++)
 						{

@@ -1,16 +1,9 @@
 namespace form
 {
-  using appframe;
   using kairo.common.cfg;
-  using kairo.common.unit;
-  using kairo.common.util;
-  using kairo.unity.audio;
-  using kairo.unity.form;
   using kairo.unity.ui;
   using main;
-  using res;
-  using kairo.common.error;
-  using surface;
+  using kairo.unity.surface;
 
   public partial class SubForm : MyFormBase
   {
@@ -38,7 +31,7 @@ namespace form
         g.DrawScaledImage(GameForm.imgInterface0,(float)(tx + 1), (float)(ty + 20 - 18 + i * 26), 79f, 26f, 102, 66, 73, 21);
 			// The touch id is TOUCH_DIRECT combined with the row index, so a tap reports which row
 			// was hit.
-			surface.GameView.AddTouch(g,9,tx+1, ty+20-18+i*26, 79, 26,(GameView.TOUCH_DIRECT | i));
+			GameView.AddTouch(g,9,tx+1, ty+20-18+i*26, 79, 26,(GameView.TOUCH_DIRECT | i));
       }
       g.SetClip((float)(tx+1), (float)(ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26), (float)(79 * GameForm.MenuSubTime / 3), 1f);
       g.DrawScaledImage(GameForm.imgInterface0,(float)(tx+1), (float)(ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26), 79f, 1f, 102, 108, 73, 1);

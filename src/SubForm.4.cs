@@ -1,16 +1,9 @@
 namespace form
 {
 using System;using System.Collections;
-using kairo.unity.ui;
-using kairo.unity.m3d4.util3d;
 using kairo.unity.surface;
-using kairo.unity.graphics;
-using kairo.unity.m3d4.unity3d3d;
-using kairo.unity.m3d4.geo;
 using kairo.unity.util;
 using kairo.unity.math;
-using kairo.lib.model;
-using main;
 
 public partial class SubForm : MyFormBase{
 

@@ -1,4 +1,4 @@
-using bririlin.unity.ui;
+using kairo.unity.ui;
 
 
 namespace form
@@ -8,7 +8,7 @@ namespace form
 	/// research list and system submenu. Each layer is gated by GameForm.ModeMenu or
 	/// GameForm.ModeForm, so several can appear in one frame.
 	/// </summary>
-	public class SubForm : MyFormBase
+	public partial class SubForm : MyFormBase
 	{
 		/// <summary>
 		/// Every block that moves the origin to (0, 0) saves it first and restores it afterwards,
@@ -16,14 +16,14 @@ namespace form
 		/// call and set only while the side menu is drawn, so the system submenu reads this frame's
 		/// position.
 		/// </summary>
-		private void _draw2(bririlin.unity.ui.Graphics g)
+		private void _draw2(kairo.unity.ui.Graphics g)
 		{
 
 			int a;
 			int b;
 			int c;
 			int d;
-			bririlin.unity.ui.Font font0 = g.GetFont(null);
+			kairo.unity.ui.Font font0 = g.GetFont(null);
 			g.ClearClip();
 			int cxx = g.GetOriginX();
 			int cxy = g.GetOriginY();
@@ -49,13 +49,13 @@ namespace form
 				// back on afterwards from save_.ints[3]. Keeping that order keeps the menu edges
 				// pixel-sharp.
 				this.canvas_.SetLinearFilterEnable(false);
-				bririlin.unity.surface.GameView.AddTouch(4, 22, bririlin.unity.surface.TouchOption.Create(2));
+				kairo.unity.surface.GameView.AddTouch(4, 22, kairo.unity.surface.TouchOption.Create(2));
 				a = 0;
 				while (a < str2.Length)
 				{
 					// The touch code is 786432 | a, so the entry index sits in the low bits under
 					// a fixed tag. This works only while a stays below the tag's lowest set bit.
-					bririlin.unity.surface.GameView.AddTouch(g, 8, c + 1, d + 26 * a, 64 * bw / 100, 27, 786432 | a);
+					kairo.unity.surface.GameView.AddTouch(g, 8, c + 1, d + 26 * a, 64 * bw / 100, 27, 786432 | a);
 					// The first and last entries take a different source strip and height from the
 					// middle ones. A highlighted entry shifts the source down by 25 pixels to pick
 					// its pressed look.
@@ -229,11 +229,11 @@ namespace form
 					// relative to the visible page.
 					if (a == (int) GameForm.StatusY * 2 + (int) GameForm.StatusX)
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(128, 232, 255));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(128, 232, 255));
 					}
 					else
 					{
-						g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(247, 247, 247));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(247, 247, 247));
 					}
 					g.SetRenderMode(1, alpha, 255 - alpha);
 					g.FillRect((float)(c + 3 + (cw + 5) * (a % 2)), (float)(d - 24 + 46 + 1 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 4) * GameForm.MenuTime[1] / 3), (float)((ch + 3) * GameForm.MenuTime[1] / 3));
@@ -257,7 +257,7 @@ namespace form
 					{
 						// The touch code is 131072 | (scrollValue_ * 2 + a), which sends the
 						// absolute list index rather than the cell number.
-						bririlin.unity.surface.GameView.AddTouch(g, TYPE_TEST2, c + 5 + (cw + 5) * (a % 2) - 1, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) - 1, cw + 2, ch + 2, 131072 | scrollValue_ * 2 + a, bririlin.unity.surface.TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
+						kairo.unity.surface.GameView.AddTouch(g, TYPE_TEST2, c + 5 + (cw + 5) * (a % 2) - 1, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) - 1, cw + 2, ch + 2, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
 						g.SetClip((float)(c + 5 + (cw + 5) * (a % 2)), (float)(d - 24 + 49 + (ch + 4) * (int)((double) a / 2)), (float)(cw * GameForm.MenuTime[1] / 3), (float)(ch * GameForm.MenuTime[1] / 3));
 						// Graph codes that are non-negative, or -5, -6, -8, -9 or -15, draw a
 						// building sprite. Every other negative code picks its own image, and
@@ -324,7 +324,7 @@ namespace form
 					}
 					else
 					{
-						bririlin.unity.surface.GameView.AddTouch(g, TYPE_TEST2, c + 5 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2), cw, ch, 131072 | scrollValue_ * 2 + a, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+						kairo.unity.surface.GameView.AddTouch(g, TYPE_TEST2, c + 5 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2), cw, ch, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 					a++;
 				}
@@ -346,7 +346,7 @@ namespace form
 				while (a < 3)
 				{
 					// Three tab touch areas, each 49 pixels wide, with codes 327680 | tab.
-					bririlin.unity.surface.GameView.AddTouch(g, 3, c + 1 + 49 * a, d + 1, 49, 20, 327680 | a, bririlin.unity.surface.TouchOption.Create().Margin(2, 2, 30, 0));
+					kairo.unity.surface.GameView.AddTouch(g, 3, c + 1 + 49 * a, d + 1, 49, 20, 327680 | a, kairo.unity.surface.TouchOption.Create().Margin(2, 2, 30, 0));
 					a++;
 				}
 				g.SetColor(61, 40, TYPE_TEST);
@@ -369,8 +369,8 @@ namespace form
 				g.DrawString(this.LF("11,,+1"), "施設", (float)(c + 13 + 96), (float)(d - 24 + 41 - TYPE_SAVE_MENU));
 				// The left and right arrows bob with loopCounter_ % 20 / 5, which moves them 0 to
 				// 3 pixels.
-				bririlin.unity.surface.GameView.AddTouch(g, 18, c - 1 - this.loopCounter_ % 20 / 5, d + TYPE_TEST, this.apdat_.resCom_.seb[0], 3, TITLE_HEIGHT, bririlin.unity.surface.TouchOption.Create().Margin(20, 5, 20, 5));
-				bririlin.unity.surface.GameView.AddTouch(g, 18, c - 1 + 147 + this.loopCounter_ % 20 / 5, d + TYPE_TEST, this.apdat_.resCom_.seb[0], 1, 18, bririlin.unity.surface.TouchOption.Create().Margin(5, 20, 20, 5));
+				kairo.unity.surface.GameView.AddTouch(g, 18, c - 1 - this.loopCounter_ % 20 / 5, d + TYPE_TEST, this.apdat_.resCom_.seb[0], 3, TITLE_HEIGHT, kairo.unity.surface.TouchOption.Create().Margin(20, 5, 20, 5));
+				kairo.unity.surface.GameView.AddTouch(g, 18, c - 1 + 147 + this.loopCounter_ % 20 / 5, d + TYPE_TEST, this.apdat_.resCom_.seb[0], 1, 18, kairo.unity.surface.TouchOption.Create().Margin(5, 20, 20, 5));
 				cxx = g.GetOriginX();
 				cxy = g.GetOriginY();
 				g.SetOrigin(0, 0);
@@ -423,7 +423,7 @@ namespace form
 				}
 				// The drag area passes FormPageMax + 3 as the range, 3 as the visible rows, and
 				// the cell tag 131072.
-				bririlin.unity.surface.GameView.AddTouch(g, 14, c + (cw * 2 + 10 + 3), d - 24 + 46 + 1, 5, ch * 3 + 13, 262144, bririlin.unity.surface.TouchOption.Create(new int[]{GameForm.FormPageMax + 3, 3, 131072}).Flag(2));
+				kairo.unity.surface.GameView.AddTouch(g, 14, c + (cw * 2 + 10 + 3), d - 24 + 46 + 1, 5, ch * 3 + 13, 262144, kairo.unity.surface.TouchOption.Create(new int[]{GameForm.FormPageMax + 3, 3, 131072}).Flag(2));
 				// FormY 0 puts the cursor on the tabs. Any other value puts it on a grid cell.
 				if (GameForm.FormY == 0)
 				{
@@ -440,8 +440,8 @@ namespace form
 			{
 				GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, MyFormBase.LT("めやす箱") + " " + (int)(GameForm.FormX + 1) + "/2");
 				GameForm.DrawBox(g, 17, 85, 219, 195);
-				bririlin.unity.surface.GameView.AddTouch(g, 1, 24 - GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 3, TITLE_HEIGHT);
-				bririlin.unity.surface.GameView.AddTouch(g, 1, 214 + GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 1, 18);
+				kairo.unity.surface.GameView.AddTouch(g, 1, 24 - GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 3, TITLE_HEIGHT);
+				kairo.unity.surface.GameView.AddTouch(g, 1, 214 + GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 1, 18);
 				// Here scrollValue_ tracks FormY directly, one row per step, unlike the picker's
 				// two-per-row paging.
 				if (GameForm.StatusY != select_ - scrollValue_ || GameForm.FormY != scrollValue_)
@@ -449,7 +449,7 @@ namespace form
 					scrollValue_ = GameForm.FormY;
 					select_ = (int) GameForm.StatusY + scrollValue_;
 				}
-				bririlin.unity.surface.GameView.AddTouch(g, TYPE_SAVE_MENU, 220, 86, 3, 107, 262144, bririlin.unity.surface.TouchOption.Create(new int[]{GameForm.ListMax, 6, 131072}).Flag(4));
+				kairo.unity.surface.GameView.AddTouch(g, TYPE_SAVE_MENU, 220, 86, 3, 107, 262144, kairo.unity.surface.TouchOption.Create(new int[]{GameForm.ListMax, 6, 131072}).Flag(4));
 				g.SetColor(90, 50, 30);
 				if (GameForm.FormX == 0)
 				{
@@ -559,7 +559,7 @@ namespace form
 				{
 					if (GameForm.FormY + a < GameForm.ListMax)
 					{
-						bririlin.unity.surface.GameView.AddTouch(g, TYPE_TEST2, 24, 106 + TITLE_HEIGHT * a - 13 - 1, 189, TITLE_HEIGHT, 131072 | scrollValue_ + a, bririlin.unity.surface.TouchOption.Create().Margin(20, 20, 0, 0));
+						kairo.unity.surface.GameView.AddTouch(g, TYPE_TEST2, 24, 106 + TITLE_HEIGHT * a - 13 - 1, 189, TITLE_HEIGHT, 131072 | scrollValue_ + a, kairo.unity.surface.TouchOption.Create().Margin(20, 20, 0, 0));
 						// The same check runs per row, but in the other order, so here a money
 						// shortage overrides. It only chooses the row colour: red means
 						// unaffordable and blue means in progress.

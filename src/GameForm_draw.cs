@@ -12,8 +12,6 @@ namespace form
 		public static void DrawFillTouch(Graphics g, int x, int y, int w, int h, int time) { throw new NotImplementedException("issue 4: every screen draws"); }
 		public static void DrawBillSample(Graphics g, int x, int y, int kind) { throw new NotImplementedException("issue 4: every screen draws"); }
 		public static int HumanBody(int a) { throw new NotImplementedException("issue 4: every screen draws"); }
-		public static int CallHumanKokudaka(int a) { throw new NotImplementedException("issue 4: every screen draws"); }
-		public static int CallBillKokudaka(int b) { throw new NotImplementedException("issue 4: every screen draws"); }
 		public static int KenkyuCost(int mode, int k, int i) { throw new NotImplementedException("issue 4: every screen draws"); }
 		public static int KentikuHiyou_(int k) { throw new NotImplementedException("issue 4: every screen draws"); }
 		public static void SoftKeyChange() { throw new NotImplementedException("issue 5: keys move through the menus"); }

@@ -649,18 +649,18 @@ namespace form
 						{
 							for (var zx = 0;zx < MapMaxX;zx++)
 							{
-								if ((zx + zy == 0 || MapTakasaNow[zx][zy] != MapTakasaNow[zx - 1][zy] || MapTakasaNow[zx][zy] != MapTakasaNow[zx][zy - 1]) &&
+								if ((zx * zy == 0 || MapTakasaNow[zx][zy] != MapTakasaNow[zx - 1][zy] || MapTakasaNow[zx][zy] != MapTakasaNow[zx][zy - 1]) &&
 									(UseLevel >= 3 || MapTakasaNow2[zx][zy] >= 3)
 								)
 								{
-									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 % 16],160+MapImage[zx][zy] * 8,MapTakasa[zx][zy] / 20 * 4,8,4);
+									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 & 15],160+MapImage[zx][zy] * 8,MapTakasa[zx][zy] / 20 * 4,8,4);
 								}
 								else
 								{
-									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 % 16],152,MapTakasa[zx][zy] / 20 * 4,8,4);
-									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 % 16], 160+MapImage[zx][zy] * 8,0,8,4);
+									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 & 15],152,MapTakasa[zx][zy] / 20 * 4,8,4);
+									graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 & 15], 160+MapImage[zx][zy] * 8,0,8,4);
 								}
-								graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 % 16], 152+MapTyuu[zx][zy]*8,MapTakasa[zx][zy] / 20 * 4,8,4);
+								graphic.DrawImage(GameForm.imgField,zy * 4 + zx * 4 - 4 + 12 - MapTakasa[zx][zy] / 20 * 2 - 4,zy * 2 + zx * 2 - 6 + WalkY[(KeyAnimeT - zx) / 6 & 15], 152+MapTyuu[zx][zy]*8,MapTakasa[zx][zy] / 20 * 4,8,4);
 							}	
 						}
 						graphic.DrawImage(GameForm.imgField,121 + 0*(gameWidth - 131)/(GameForm.MapMaxX-1) - GameForm.CursorPointerX*(gameWidth - 131)/(GameForm.MapMaxX-1)/16,225+(64 - GameForm.MapTakasa[GameForm.CursorPointerX][0])/20*2+ 0*(view_.GetGameHeight() - 30)/(GameForm.MapMaxY-1) - GameForm.CursorPointerY*(view_.GetGameHeight() - 30)/(GameForm.MapMaxY-1)/16- GameForm.CursorPointerY/16 + - GameForm.CursorPointerX/16,152+128+128,64,18,18);

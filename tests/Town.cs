@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using form;
 using kairo.unity.form;
 
@@ -28,6 +29,18 @@ public class Town
 				GameForm.HumanEnabled[a] = (sbyte)(Array.IndexOf(residents, a) >= 0 ? 1 : 0);
 			}
 		}
+	}
+
+	/// <summary>Paints every form as the engine does and gives the strings drawn, top to bottom.</summary>
+	public string[] Paint()
+	{
+		manager_.DrawAllForms();
+		return Drawn();
+	}
+
+	public string[] Drawn()
+	{
+		return manager_.graphics_.strings_.Select(s => s.text).ToArray();
 	}
 
 	public void Run(int frames)

@@ -1,4 +1,3 @@
-using System;
 using kairo.unity.ui;
 
 namespace form
@@ -58,7 +57,5 @@ namespace form
 		{
 			return KentikuKakaku[k] + KentikuKakaku[k] * KaishaPListMax[KentikuPoint[k]] / 10;
 		}
-
-		public static void SoftKeyChange() { throw new NotImplementedException("issue 5: keys move through the menus"); }
 	}
 }

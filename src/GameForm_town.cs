@@ -24,15 +24,23 @@ namespace form
 			NewTown();
 		}
 
-		/// <summary>Clears every array and number of the town, then loads the new town's data.</summary>
-		public static void NewTown()
+		/// <summary>The town's state: every static field but the constants, tables and images.</summary>
+		private static IEnumerable<FieldInfo> StateFields()
 		{
 			foreach (FieldInfo f in typeof(GameForm).GetFields(BindingFlags.Public | BindingFlags.Static))
 			{
-				if (f.IsInitOnly || f.IsLiteral || f.FieldType == typeof(Image) || f.FieldType == typeof(Image[]))
+				if (!f.IsInitOnly && !f.IsLiteral && f.FieldType != typeof(Random) && f.FieldType != typeof(Image) && f.FieldType != typeof(Image[]))
 				{
-					continue;
+					yield return f;
 				}
+			}
+		}
+
+		/// <summary>Clears every array and number of the town, then loads the new town's data.</summary>
+		public static void NewTown()
+		{
+			foreach (FieldInfo f in StateFields())
+			{
 				if (f.GetValue(null) is Array[] rows)
 				{
 					foreach (Array row in rows)
@@ -415,10 +423,5 @@ namespace form
 			}
 		}
 
-		public override bool Update()
-		{
-			Tick();
-			return true;
-		}
 	}
 }

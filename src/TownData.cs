@@ -26,8 +26,9 @@ namespace form
 			GameForm.EventLine[12] = "お金がなくて何も買えないよ…";
 			GameForm.scale_ = 100;
 			GameForm.UseLevel = 3;
-			GameForm.PointerX = 12 * 600 + 300;
-			GameForm.PointerY = 12 * 600 + 300;
+			GameForm.MoveCamera(12 * 600 + 300, 12 * 600 + 300);
+			GameForm.PointerX = GameForm.CameraX + GameForm.VIEW_W / 2;
+			GameForm.PointerY = GameForm.CameraY + GameForm.VIEW_H / 2;
 
 			//   name, mode, point, tab, graph (-2, -3 roads; -1 no sprite: the name shows), unlocked, limit, price min, max, capacity, cost, kokudaka, research costs (4 points, funds)
 			Kind("道", 0, 40, 0, -2, 3, -1, 0, 0, 0, 10, 0, 0, 0, 0, 0, 0);

@@ -43,6 +43,16 @@ public class Town
 		return manager_.graphics_.strings_.Select(s => s.text).ToArray();
 	}
 
+	/// <summary>Clicks each key in turn, a frame after each.</summary>
+	public void Keys(params int[] keys)
+	{
+		foreach (int key in keys)
+		{
+			manager_.canvas_.KeyClick(key);
+			manager_.Frame();
+		}
+	}
+
 	public void Run(int frames)
 	{
 		for (int i = 0; i < frames; i++)

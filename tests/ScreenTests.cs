@@ -153,8 +153,8 @@ public class ScreenTests
 	public void ConversationTypesOutAndMessagesShowTheirButtons()
 	{
 		Town town = Open(14);
+		System.Array.Fill(GameForm.KaiwaLine, "");
 		GameForm.KaiwaLine[0] = "お金がないよ";
-		GameForm.KaiwaLine[1] = GameForm.KaiwaLine[2] = GameForm.KaiwaLine[3] = "";
 		GameForm.KaiwaName = "与作";
 		Assert.Contains("お金が", town.Paint());
 		string[] drawn = town.Paint();

@@ -1,7 +1,5 @@
 using System;
-using System.Reflection;
 using kairo.unity.ui;
-using kairo.unity.util;
 
 namespace form
 {

@@ -1,4 +1,3 @@
-using System;
 using kairo.unity.graphics;
 using kairo.unity.math;
 using kairo.unity.net;

@@ -95,7 +95,6 @@ namespace kairo.unity.form
 			{
 				return false;
 			}
-			GameView.current_ = view_;
 			Top.Update();
 			canvas_.ClearKeyBuffer();
 			DrawAllForms();
@@ -104,6 +103,7 @@ namespace kairo.unity.form
 
 		public void DrawAllForms()
 		{
+			GameView.current_ = view_;
 			graphics_.Reset();
 			view_.touches_.Clear();
 			foreach (Form form in forms_.ToArray())

@@ -61,6 +61,7 @@ namespace kairo.unity.surface
 		public int GetGameWidth() { return 240; }
 		public int GetGameHeight() { return 240; }
 		public int GetSideSoftWidth() { return 0; }
+		// A touch here is dispatched whole (down to up) between two paints, so none is ever held while a form paints.
 		public bool CheckFirstTouch(int id) { return false; }
 		public TouchEffect AddEffect(int type, int x, int y, int direction, TouchComponent c) { return new TouchEffect(); }
 

@@ -1,7 +1,6 @@
 // Stand-in for the engine's kairo.unity.ui (renderer, fonts, images, the key canvas).
 // It draws nothing: Graphics keeps origin and clip and records each DrawString of the frame,
 // so the host and the tests can read what a screen shows.
-using System;
 using System.Collections.Generic;
 using kairo.unity.util;
 

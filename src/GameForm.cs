@@ -12,9 +12,10 @@ namespace form
 		public const int PINCH_SACLE_PADDING = 40;
 		public const int VIEW_W = 240;
 		public const int VIEW_H = 240;
-		// A step of 40 (or 50 by vehicle) on the grid lands within these of a cell centre.
-		public const int HumanWidthDistan = 20;
-		public const int HumanCarDistan = 25;
+		// Snap radii: a walker on the 40 grid stands at most 20 off a cell centre on each axis; the
+		// vehicles' steps (58, 76) land within 40 of it.
+		public const int HumanWidthDistan = 30;
+		public const int HumanCarDistan = 40;
 		public const int HMAX = 32;
 		public const int BMAX = 64;
 		public const int KMAX = 32;

@@ -283,6 +283,7 @@ namespace form
 			{
 				return;
 			}
+			// The submenu's number and the row: 170 めやす箱; 190..192 工芸品, 旅客名簿, 横丁図鑑; 60..64 the system entries.
 			int entry = GameForm.ModeForm * 10 + GameForm.StatusY;
 			if (entry == 170)
 			{

@@ -72,8 +72,8 @@ namespace form
 		}
 
 		/// <summary>The cell under the pointer, which stands in the view's isometric pixels.</summary>
-		public static int PointerCellX() { return (PointerX * 10 + PointerY * 20) / 600; }
-		public static int PointerCellY() { return (PointerY * 20 - PointerX * 10) / 600; }
+		public static int PointerCellX() { return (int)Math.Floor((PointerX * 10 + PointerY * 20) / 600.0); }
+		public static int PointerCellY() { return (int)Math.Floor((PointerY * 20 - PointerX * 10) / 600.0); }
 
 		/// <summary>Builds kind k on the pointer's cell when it is free and the funds cover it (else caption 52).</summary>
 		public static bool Build(int k)

@@ -5,6 +5,7 @@ using System.Linq;
 using form;
 using kairo.unity.form;
 using kairo.unity.ui;
+using kairo.unity.util;
 
 public static class Program
 {
@@ -37,10 +38,16 @@ public static class Program
 				case "quit": return;
 				default: Console.WriteLine("commands: up down left right ok back, tap X Y, drag X1 Y1 X2 Y2, run N, quit"); continue;
 			}
+			int logged = Log.lines_.Count;
 			for (int i = 0; i < frames && manager.Frame(); i++)
 			{
 			}
 			Console.WriteLine("-- " + line.Trim());
+			// The browser stand-in only logs the address the game asked to open: show it.
+			foreach (string opened in Log.lines_.Skip(logged).Where(l => l.StartsWith("OpenBrowser ")))
+			{
+				Console.WriteLine(opened);
+			}
 			foreach (DrawnString s in manager.graphics_.strings_.OrderBy(s => s.y).ThenBy(s => s.x))
 			{
 				Console.WriteLine(s.text);

@@ -75,12 +75,12 @@ namespace form
 		public static int PointerCellX() { return (int)Math.Floor((PointerX * 10 + PointerY * 20) / 600.0); }
 		public static int PointerCellY() { return (int)Math.Floor((PointerY * 20 - PointerX * 10) / 600.0); }
 
-		/// <summary>Builds kind k on the pointer's cell when it is free and the funds cover it (else caption 52).</summary>
+		/// <summary>Builds kind k on the pointer's cell when it is free, the kind's limit not reached and the funds cover it (else caption 52).</summary>
 		public static bool Build(int k)
 		{
 			int x = PointerCellX();
 			int y = PointerCellY();
-			if (x < 0 || y < 0 || x >= MapMaxX || y >= MapMaxY || MapIndex[x][y] != 0)
+			if (x < 0 || y < 0 || x >= MapMaxX || y >= MapMaxY || MapIndex[x][y] != 0 || KentikuBillMax[k] >= 0 && KaishaPListMax[KentikuPoint[k]] >= KentikuBillMax[k])
 			{
 				return false;
 			}

@@ -79,9 +79,13 @@ namespace form
 			return true;
 		}
 
-		/// <summary>Opens a screen on its first row.</summary>
+		/// <summary>Opens a screen on its first row; a list screen with its own rows.</summary>
 		private static void Open(int modeForm, int page = 0)
 		{
+			if (modeForm == 3 || modeForm == TYPE_SAVE_MENU)
+			{
+				GameForm.FillList(modeForm == 3 ? -1 : page);
+			}
 			GameForm.ModeForm = modeForm;
 			GameForm.FormPageNow = page;
 			GameForm.FormX = 0;
@@ -163,11 +167,13 @@ namespace form
 			}
 			else if (GameForm.FormY == 0)
 			{
-				int dash = Pressed(Canvas.KEY_LEFT) ? 2 : Pressed(Canvas.KEY_RIGHT) ? 1 : 0;
+				int dash = Pressed(Canvas.KEY_LEFT) ? -1 : Pressed(Canvas.KEY_RIGHT) ? 1 : 0;
 				if (dash != 0)
 				{
-					Open(1);
-					GameForm.FormX = (GameForm.FormX + dash) % 3;
+					GameForm.FormX = (GameForm.FormX + dash + 3) % 3;
+					GameForm.StatusX = 0;
+					GameForm.StatusY = 0;
+					GameForm.FormPageNow = 0;
 				}
 				if (Pressed(Canvas.KEY_DOWN) || Pressed(Canvas.KEY_BUTTON1))
 				{
@@ -221,7 +227,6 @@ namespace form
 			{
 				return;
 			}
-			GameForm.FillList(-1);
 			MoveRow(GameForm.ListMax);
 			if (Pressed(Canvas.KEY_LEFT) || Pressed(Canvas.KEY_RIGHT))
 			{
@@ -322,7 +327,6 @@ namespace form
 			int selected = GameForm.FormY + GameForm.StatusY;
 			if (GameForm.ModeForm == TYPE_SAVE_MENU)
 			{
-				GameForm.FillList(GameForm.FormPageNow);
 				MoveRow(GameForm.ListMax);
 				if (GameForm.FormPageNow <= 1 && (Pressed(Canvas.KEY_LEFT) || Pressed(Canvas.KEY_RIGHT)))
 				{
@@ -346,8 +350,8 @@ namespace form
 					int item = GameForm.List[selected];
 					if (GameForm.FormPageNow == 1)
 					{
-						Open(TYPE_SAVE_MENU, 2);
 						GameForm.KentikuIndex = item;
+						Open(TYPE_SAVE_MENU, 2);
 					}
 					else if (GameForm.FormPageNow == 0 && GameForm.FormX == 1)
 					{

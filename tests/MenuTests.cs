@@ -86,6 +86,23 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void PickerTabsStepBothWaysAndAKindAtItsLimitIsNotBuilt()
+	{
+		Town town = new Town();
+		GameForm.PointerY += 15;
+		town.Keys(KEY_BUTTON1, KEY_BUTTON1, KEY_LEFT, KEY_LEFT);
+		Assert.Equal(1, GameForm.FormX);
+		town.Keys(KEY_RIGHT, KEY_RIGHT);
+		Assert.Equal(0, GameForm.FormX);
+		// The one castle stands: 城 on a free cell is refused and costs nothing.
+		town.Keys(KEY_LEFT, KEY_DOWN, KEY_DOWN, KEY_BUTTON1);
+		Assert.Equal("城", town.Drawn()[^2]);
+		Assert.Equal(1, GameForm.ModeForm);
+		Assert.Equal(1000, GameForm.Shikin);
+		Assert.Equal(1, GameForm.KaishaPListMax[26]);
+	}
+
+	[Fact]
 	public void ResearchIsRefusedWithoutFundsThenEndsInALevelUp()
 	{
 		Town town = new Town();

@@ -1,5 +1,6 @@
 using form;
 using Xunit;
+using static kairo.unity.ui.Canvas;
 
 [Collection("game")]
 public class ScreenTests
@@ -127,6 +128,21 @@ public class ScreenTests
 		drawn = town.Paint();
 		Assert.Contains("お店の石高トップ10", drawn);
 		Assert.Contains("呉服屋 " + GameForm.BillName[4], drawn);
+	}
+
+	[Fact]
+	public void ListScreensShowTheirOwnRowsOnTheFrameTheyOpen()
+	{
+		Town town = new Town();
+		town.Keys(KEY_BUTTON1, KEY_DOWN, KEY_BUTTON1, KEY_BUTTON1);
+		Assert.Contains("呉服屋", town.Drawn());
+		town.Keys(KEY_BUTTON2, KEY_BUTTON2, KEY_DOWN, KEY_DOWN, KEY_BUTTON1, KEY_DOWN, KEY_DOWN, KEY_BUTTON1, KEY_DOWN, KEY_BUTTON1);
+		string[] drawn = town.Drawn();
+		Assert.Contains("町家一覧", drawn);
+		Assert.Contains(GameForm.BillName[3], drawn);
+		Assert.DoesNotContain(GameForm.BillName[4], drawn);
+		town.Keys(KEY_BUTTON2);
+		Assert.Contains("10種類", town.Drawn());
 	}
 
 	[Fact]

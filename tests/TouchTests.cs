@@ -4,7 +4,7 @@ using Xunit;
 [Collection("game")]
 public class TouchTests
 {
-	/// <summary>A new town with the menu overlay open on the given screen, painted once.</summary>
+	/// <summary>A new town with the menu overlay open on the given screen and the rows of that list page, painted once.</summary>
 	private static (Town, SubForm) Open(int modeForm, int page = 0)
 	{
 		Town town = new Town();
@@ -13,6 +13,7 @@ public class TouchTests
 		GameForm.ModeMenu = 1;
 		GameForm.ModeForm = modeForm;
 		GameForm.FormPageNow = page;
+		GameForm.FillList(page);
 		town.Run(1);
 		return (town, menu);
 	}

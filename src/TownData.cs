@@ -71,13 +71,20 @@ namespace form
 			//    name, home, job, job level, savings, stamina, appetite, curiosity, play
 			Human("与作", 0, 0, 1, 20, 50, 30, 20, 20);
 			Human("お鶴", 2, 1, 1, 30, 40, 30, 30, 30);
-			Human("権兵衛", 1, 2, 2, 8, 60, 45, 10, 10);
-			Human("お松", 3, 1, 2, 40, 50, 20, 40, 40);
+			Human("権兵衛", 1, 2, 2, 30, 60, 45, 10, 10);
+			Human("お松", 3, 1, 3, 40, 50, 20, 40, 40);
+			Human("吉兵衛", 2, 0, 1, 40, 50, 30, 30, 30);
+			Human("お菊", 2, 0, 1, 20, 40, 30, 30, 30);
 
 			for (int g = 0; g < GameForm.GyoretuHuman.Length; g++)
 			{
 				System.Array.Fill(GameForm.GyoretuHuman[g], (short)-1);
 			}
+			// A tour of two begun on the first day: 吉兵衛 leads, お菊 walks his trail.
+			GameForm.GyoretuHuman[0][0] = 4;
+			GameForm.GyoretuHuman[0][1] = 5;
+			GameForm.HumanGyoretu[4] = GameForm.HumanGyoretu[5] = 0;
+			GameForm.RyokoZyuminMax[0] = 2;
 			GameForm.CallTownKokudaka();
 		}
 

@@ -10,7 +10,8 @@ public class MenuTests
 	[Fact]
 	public void SideMenuOpensAndClosesAndTheTownTicksAgain()
 	{
-		Town town = new Town();
+		// 与作 alone: the new town's home upgrade opens the news on the first tick.
+		Town town = new Town(null, 0);
 		town.Run(1);
 		Assert.Equal(1, GameForm.TimeCount);
 		town.Keys(KEY_BUTTON1);
@@ -105,7 +106,7 @@ public class MenuTests
 	[Fact]
 	public void ResearchIsRefusedWithoutFundsThenEndsInALevelUp()
 	{
-		Town town = new Town();
+		Town town = new Town(null, 0);
 		GameForm.Shikin = 50;
 		town.Keys(KEY_BUTTON1, KEY_DOWN, KEY_BUTTON1, KEY_BUTTON1, KEY_BUTTON1);
 		Assert.Equal(9, GameForm.List[0]);

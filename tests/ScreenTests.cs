@@ -152,7 +152,7 @@ public class ScreenTests
 		string[] drawn = town.Paint();
 		Assert.Contains("城下町 海辺", drawn);
 		Assert.Contains("松風", drawn);
-		Assert.Equal(new[] { "町人", "1", "商人", "2", "職人", "1", "侍", "0" }, drawn[^9..^1]);
+		Assert.Equal(new[] { "町人", "3", "商人", "2", "職人", "1", "侍", "0" }, drawn[^9..^1]);
 		Assert.Equal(GameForm.TownKokudaka + "石", drawn[^1]);
 		GameForm.StatusX = 2;
 		drawn = town.Paint();

@@ -159,6 +159,20 @@ public class TownTests
 	}
 
 	[Fact]
+	public void TheNewTownUpgradesTwoHomesAndItsTourEnds()
+	{
+		Town town = new Town(new System.Random(1));
+		Assert.True(town.RunUntil(() => GameForm.ModeForm == 15));
+		Assert.Equal(5, GameForm.ModeCaption);
+		Assert.Equal(1, GameForm.KaishaPListMax[38]);
+		Assert.Equal(1, GameForm.KaishaPListMax[99]);
+		town.Keys(kairo.unity.ui.Canvas.KEY_BUTTON1);
+		Assert.True(town.RunUntil(() => GameForm.ModeForm == 14));
+		Assert.Equal(GameForm.EventLine[10], GameForm.KaiwaLine[0]);
+		Assert.Equal(-1, GameForm.HumanGyoretu[5]);
+	}
+
+	[Fact]
 	public void SerchRoadFindsTheShortestPathOrNone()
 	{
 		new Town();

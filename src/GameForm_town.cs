@@ -342,12 +342,13 @@ namespace form
 		/// <summary>Turns building b into kind k and moves it between the per-point lists.</summary>
 		public static void SimChange(int b, int k)
 		{
-			int[] list = KaishaPList[KentikuPoint[BillKentiku[b]]];
-			int n = Array.IndexOf(list, b, 0, KaishaPListMax[KentikuPoint[BillKentiku[b]]]);
+			int point = KentikuPoint[BillKentiku[b]];
+			int[] list = KaishaPList[point];
+			int n = Array.IndexOf(list, b, 0, KaishaPListMax[point]);
 			if (n >= 0)
 			{
 				Array.Copy(list, n + 1, list, n, list.Length - n - 1);
-				KaishaPListMax[KentikuPoint[BillKentiku[b]]]--;
+				KaishaPListMax[point]--;
 			}
 			BillKentiku[b] = (short)k;
 			BillInMax[b] = KentikuInMax[k];

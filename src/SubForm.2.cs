@@ -220,7 +220,7 @@ namespace form
 								}
 								else
 								{
-									g.DrawString("--", 164, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU,4);
+									g.DrawString("--", 212, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU,4);
 								}
 							}
 							else if (GameForm.FormX == 1)

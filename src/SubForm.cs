@@ -123,9 +123,7 @@ namespace form
 					}
 					a++;
 				}
-				// The test is kh > 0, not kh >= 0, so research on building 0 never shows the
-				// progress banner.
-				if (kh > 0)
+				if (kh >= 0)
 				{
 					c = view_.GetGameWidth() - 240 - view_.GetSideSoftWidth() + 240 - 160;
 					d = 213 - 154 + 1;
@@ -414,9 +412,9 @@ namespace form
 				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1)), 3, (float)((ch * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1)));
 				g.SetColor(211, 86, 0);
 				g.FillRect((float)(c + (cw * 2 + 10 + 3) + 1), (float)(d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) + 1), 1, (float)((ch * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) - 2));
-				// scrollValue_ and select_ are resynced from the game state whenever the page has
-				// changed, or the row already matches the stored selection.
-				if ((int) GameForm.StatusY == (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_)
+				// scrollValue_ and select_ are resynced from the game state whenever the page or
+				// the cell differs from the stored selection.
+				if ((int) GameForm.StatusY * 2 + (int) GameForm.StatusX != select_ - scrollValue_ * 2 || GameForm.FormPageNow != scrollValue_)
 				{
 					scrollValue_ = GameForm.FormPageNow;
 					select_ = (int) GameForm.StatusY * 2 + scrollValue_ * 2 + (int) GameForm.StatusX;

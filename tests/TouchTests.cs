@@ -1,5 +1,6 @@
 using form;
 using Xunit;
+using static kairo.unity.ui.Canvas;
 
 [Collection("game")]
 public class TouchTests
@@ -49,7 +50,10 @@ public class TouchTests
 	public void PickerArrowsAndADragAcrossTheTabsChangeTheTab()
 	{
 		(Town town, SubForm menu) = Open(1);
-		GameForm.StatusX = 1;
+		// A cell chosen by keys stays chosen when the scroll bar is tapped.
+		town.Keys(KEY_DOWN, KEY_DOWN, KEY_RIGHT);
+		Tap(town, 193, 60);
+		Assert.Equal((1, 1), (GameForm.StatusY, GameForm.StatusX));
 		Tap(town, 205, 47);
 		Assert.Equal((1, 0), (GameForm.FormX, GameForm.StatusX));
 		Tap(town, 53, 47);

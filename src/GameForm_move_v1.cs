@@ -151,12 +151,13 @@ public partial class GameForm {
                                                 }
                                             }
                                         }
-                                        // nowx and nowy stay 0, so gtx and gty become 0 for a
-                                        // successful meet-up. Those values still pass the gtx >= 0
-                                        // check further down. For the host, mtm is overwritten by
-                                        // later code only if the following branches set it.
-                                        int nowx = 0;
-                                        int nowy = 0;
+                                        // nowx and nowy stay -1, so a successful meet-up leaves
+                                        // gtx and gty unset: the host heads for the meeting point
+                                        // only while mtm still holds it further down. For the
+                                        // host, mtm is overwritten by later code only if the
+                                        // following branches set it.
+                                        int nowx = -1;
+                                        int nowy = -1;
                                         if (mtoMax > 0) {
                                             mtm = mtoList[Rndm(mtoMax)];
                                         }
@@ -182,16 +183,15 @@ public partial class GameForm {
                                             // 道系作れなかったら
                                             if (know < 0) {
                                                 // If the default search fails and HumanRoadMode
-                                                // reports 1, the home leg is retried with the last
-                                                // flag set to 1. The retry for the current position
-                                                // passes the same arguments as the first try.
+                                                // reports 1, each leg is retried with the last
+                                                // flag set to 1.
                                                 if (HumanRoadMode(a) == 1) {
                                                     know = SerchRoad(a, BillPointX[(int)mtm], BillPointY[(int)mtm], BillPointX[(int)HumanHome[a]], BillPointY[(int)HumanHome[a]], 0, 0, 1);
                                                 }
                                             }
                                             if (know_now_host < 0) {
                                                 if (HumanRoadMode(a) == 1) {
-                                                    know_now_host = SerchRoad(a, (int)HumanX[a] / 600, (int)HumanY[a] / 600, BillPointX[(int)mtm], BillPointY[(int)mtm], 0, 0, 0);
+                                                    know_now_host = SerchRoad(a, (int)HumanX[a] / 600, (int)HumanY[a] / 600, BillPointX[(int)mtm], BillPointY[(int)mtm], 0, 0, 1);
                                                 }
                                             }
                                             if (know >= 0) {

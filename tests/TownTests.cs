@@ -68,6 +68,13 @@ public class TownTests
 			Assert.Equal(0, GameForm.HumanMeetHost[a]);
 		}
 		Assert.Equal(0, GameForm.BillMeet[Place]);
+		// A host who cannot pay the meeting place's least price stays: no route to cell (0, 0) is tried.
+		town = new Town(new Town.Zero(), 0, 1);
+		GameForm.KentikuHanbai[GameForm.BillKentiku[Place]][0] = GameForm.KentikuHanbai[GameForm.BillKentiku[Place]][1] = 5;
+		GameForm.HumanChokin[0] = 0;
+		town.Run(1);
+		Assert.Equal(0, GameForm.HumanGoMeet[0]);
+		Assert.Equal((0, 0, 0), (GameForm.HumanMode[0], GameForm.HumanRoadCancel[0], GameForm.HumanStop[0]));
 	}
 
 	[Fact]

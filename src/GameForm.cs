@@ -9,7 +9,6 @@ namespace form
 	/// </summary>
 	public partial class GameForm : MyFormBase
 	{
-		public const int PINCH_SACLE_PADDING = 40;
 		public const int VIEW_W = 240;
 		public const int VIEW_H = 240;
 		// Snap radii: a walker on the 40 grid stands at most 20 off a cell centre on each axis; the

@@ -641,21 +641,21 @@ public partial class GameForm {
                                             int rp1, rp2;
                                             // Checks the four cells next to the home. kai needs a
                                             // road-type cell (MapIndex 1) with a value in
-                                            // [PINCH_SACLE_PADDING, 60). kainomiya needs one with
+                                            // [40, 60). kainomiya needs one with
                                             // a value in [140, 160). Home must not be on the map
                                             // edge, or the -1/+1 indexing goes out of range.
                                             rp1 = BillPointX[(int)HumanHome[a]];
                                             rp2 = BillPointY[(int)HumanHome[a]];
-                                            if (MapIndex[(int)rp1][rp2 - 1] == 1 && MapData[(int)rp1][rp2 - 1] >= PINCH_SACLE_PADDING && MapData[(int)rp1][rp2 - 1] < 60) {
+                                            if (MapIndex[(int)rp1][rp2 - 1] == 1 && MapData[(int)rp1][rp2 - 1] >= 40 && MapData[(int)rp1][rp2 - 1] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[rp1 + 1][(int)rp2] == 1 && MapData[rp1 + 1][(int)rp2] >= PINCH_SACLE_PADDING && MapData[rp1 + 1][(int)rp2] < 60) {
+                                            if (MapIndex[rp1 + 1][(int)rp2] == 1 && MapData[rp1 + 1][(int)rp2] >= 40 && MapData[rp1 + 1][(int)rp2] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[(int)rp1][rp2 + 1] == 1 && MapData[(int)rp1][rp2 + 1] >= PINCH_SACLE_PADDING && MapData[(int)rp1][rp2 + 1] < 60) {
+                                            if (MapIndex[(int)rp1][rp2 + 1] == 1 && MapData[(int)rp1][rp2 + 1] >= 40 && MapData[(int)rp1][rp2 + 1] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[rp1 - 1][(int)rp2] == 1 && MapData[rp1 - 1][(int)rp2] >= PINCH_SACLE_PADDING && MapData[rp1 - 1][(int)rp2] < 60) {
+                                            if (MapIndex[rp1 - 1][(int)rp2] == 1 && MapData[rp1 - 1][(int)rp2] >= 40 && MapData[rp1 - 1][(int)rp2] < 60) {
                                                 kai = 1;
                                             }
                                             if (MapIndex[(int)rp1][rp2 - 1] == 1 && MapData[(int)rp1][rp2 - 1] >= 140 && MapData[(int)rp1][rp2 - 1] < 160) {
@@ -1167,26 +1167,26 @@ public partial class GameForm {
                                 int itx = (int)sintbl[(HumanDegree[a] + 90 + 360) * 2 / 3 % (360 * 2 / 3)] * move_speed / 100;
                                 int ity = (int)costbl[(HumanDegree[a] + 90 + 360) * 2 / 3 % (360 * 2 / 3)] * move_speed / 100;
                                 // Steps that land on ±38 or ±51 along one axis snap the position
-                                // to the grid (PINCH_SACLE_PADDING or 50) and set a rounded step.
+                                // to the grid (40 or 50) and set a rounded step.
                                 // This keeps diagonal movement on the grid lines.
                                 if (itx == 38) {
-                                    HumanX[a] = (short)(HumanX[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    HumanY[a] = (short)(HumanY[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    itx = PINCH_SACLE_PADDING;
+                                    HumanX[a] = (short)(HumanX[a] / 40 * 40);
+                                    HumanY[a] = (short)(HumanY[a] / 40 * 40);
+                                    itx = 40;
                                 }
                                 if (itx == -38) {
-                                    HumanX[a] = (short)(HumanX[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    HumanY[a] = (short)(HumanY[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
+                                    HumanX[a] = (short)(HumanX[a] / 40 * 40);
+                                    HumanY[a] = (short)(HumanY[a] / 40 * 40);
                                     itx = -40;
                                 }
                                 if (ity == 38) {
-                                    HumanX[a] = (short)(HumanX[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    HumanY[a] = (short)(HumanY[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    ity = PINCH_SACLE_PADDING;
+                                    HumanX[a] = (short)(HumanX[a] / 40 * 40);
+                                    HumanY[a] = (short)(HumanY[a] / 40 * 40);
+                                    ity = 40;
                                 }
                                 if (ity == -38) {
-                                    HumanX[a] = (short)(HumanX[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
-                                    HumanY[a] = (short)(HumanY[a] / PINCH_SACLE_PADDING * PINCH_SACLE_PADDING);
+                                    HumanX[a] = (short)(HumanX[a] / 40 * 40);
+                                    HumanY[a] = (short)(HumanY[a] / 40 * 40);
                                     ity = -40;
                                 }
                                 if (itx == 51) {

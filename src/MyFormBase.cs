@@ -7,10 +7,7 @@ namespace form
 	/// <summary>The project's form base over the engine's form: shared constants, dialog state and text helpers.</summary>
 	public class MyFormBase : Form
 	{
-		public const int TYPE_TEST = 10;
-		public const int TYPE_TEST2 = 11;
 		public const int TYPE_SAVE_MENU = 12;
-		public const int TITLE_HEIGHT = 16;
 
 		protected AppData apdat_ = AppData.Instance;
 		public int type_;

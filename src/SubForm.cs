@@ -82,7 +82,7 @@ namespace form
 		/// <summary>Opens a screen on its first row; a list screen with its own rows.</summary>
 		private static void Open(int modeForm, int page = 0)
 		{
-			if (modeForm == 3 || modeForm == TYPE_SAVE_MENU)
+			if (modeForm == 3 || modeForm == 12)
 			{
 				GameForm.FillList(modeForm == 3 ? -1 : page);
 			}
@@ -296,7 +296,7 @@ namespace form
 			}
 			else if (entry == 191 || entry == 192)
 			{
-				Open(TYPE_SAVE_MENU, entry - 191);
+				Open(12, entry - 191);
 			}
 			else if (entry == 60)
 			{
@@ -325,7 +325,7 @@ namespace form
 		private void Update5()
 		{
 			int selected = GameForm.FormY + GameForm.StatusY;
-			if (GameForm.ModeForm == TYPE_SAVE_MENU)
+			if (GameForm.ModeForm == 12)
 			{
 				MoveRow(GameForm.ListMax);
 				if (GameForm.FormPageNow <= 1 && (Pressed(Canvas.KEY_LEFT) || Pressed(Canvas.KEY_RIGHT)))
@@ -336,7 +336,7 @@ namespace form
 				{
 					if (GameForm.FormPageNow == 2)
 					{
-						Open(TYPE_SAVE_MENU, 1);
+						Open(12, 1);
 					}
 					else
 					{
@@ -351,7 +351,7 @@ namespace form
 					if (GameForm.FormPageNow == 1)
 					{
 						GameForm.KentikuIndex = item;
-						Open(TYPE_SAVE_MENU, 2);
+						Open(12, 2);
 					}
 					else if (GameForm.FormPageNow == 0 && GameForm.FormX == 1)
 					{
@@ -387,7 +387,7 @@ namespace form
 					}
 					else
 					{
-						Open(TYPE_SAVE_MENU, 2 + GameForm.StatusY);
+						Open(12, 2 + GameForm.StatusY);
 					}
 				}
 			}
@@ -438,7 +438,7 @@ namespace form
 					GameForm.ModeForm = 0;
 				}
 			}
-			else if (GameForm.ModeForm == TITLE_HEIGHT)
+			else if (GameForm.ModeForm == 16)
 			{
 				// Directions may be held together here: they move the pointer by a cell's width or height.
 				GameForm.PointerX += (canvas_.CheckKeyRepeat(Canvas.KEY_RIGHT) ? 30 : 0) - (canvas_.CheckKeyRepeat(Canvas.KEY_LEFT) ? 30 : 0);

@@ -17,7 +17,7 @@ namespace form
 
 			int t, t2;
 			string townLabel;
-			if (GameForm.ModeForm == TYPE_SAVE_MENU)
+			if (GameForm.ModeForm == 12)
 			{
 				int UseWindow = 0;
 				int RightTouch = 0;
@@ -25,28 +25,28 @@ namespace form
 				if (GameForm.FormPageNow == 0)
 				{
 					UseWindow = 1;
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("住民一覧")+" "+(GameForm.FormX+1)+"/2");
+					GameForm.DrawWindow(g, 220, 170, 11, LT("住民一覧")+" "+(GameForm.FormX+1)+"/2");
 				}
 				else if (GameForm.FormPageNow == 1)
 				{
 					UseWindow = 1;
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("建物の種類")+" "+(GameForm.FormX+1)+"/2");
+					GameForm.DrawWindow(g, 220, 170, 11, LT("建物の種類")+" "+(GameForm.FormX+1)+"/2");
 				}
 				else if (GameForm.FormPageNow == 2)
 				{
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("<0>一覧",LT(GameForm.KentikuName[GameForm.KentikuIndex])));
+					GameForm.DrawWindow(g, 220, 170, 11, LT("<0>一覧",LT(GameForm.KentikuName[GameForm.KentikuIndex])));
 				}
 				else if (GameForm.FormPageNow == 3)
 				{
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, "住民の石高トップ10");
+					GameForm.DrawWindow(g, 220, 170, 11, "住民の石高トップ10");
 				}
 				else if (GameForm.FormPageNow == 4)
 				{
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, "お店の石高トップ10");
+					GameForm.DrawWindow(g, 220, 170, 11, "お店の石高トップ10");
 				}
 				if (UseWindow==1){
 					//[new]左右タッチ
-					GameView.AddTouch(g,1,24-GameForm.KeyAnimeT/4%3,53,apdat_.resCom_.seb[0],3,TITLE_HEIGHT) ;
+					GameView.AddTouch(g,1,24-GameForm.KeyAnimeT/4%3,53,apdat_.resCom_.seb[0],3,16) ;
 					GameView.AddTouch(g,1,214+GameForm.KeyAnimeT/4%3,53,apdat_.resCom_.seb[0],1,18) ;
 				}
 				GameForm.DrawBox(g, 17, 85, 219, 195);
@@ -58,8 +58,8 @@ namespace form
 						select_ = GameForm.StatusY + scrollValue_;
 					}
 					//[new]スクロールバー
-					if (GameForm.ListMax>6){GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
-					else {GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
+					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
+					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					if (GameForm.FormX == 0)
 					{
 						g.SetColor(60, 100, 200);
@@ -81,7 +81,7 @@ namespace form
 						{
 							g.DrawString(GameForm.ParaName[3 - t], 212 - 28 * t, 70, 4);
 						}
-						g.DrawImage(GameForm.imgMain, 79, 71, 77, TYPE_TEST, TITLE_HEIGHT, TYPE_TEST);
+						g.DrawImage(GameForm.imgMain, 79, 71, 77, 10, 16, 10);
 						if (GameForm.FormY + GameForm.StatusY < GameForm.ListMax)
 						{
 							if (GameForm.KaishaPListMax[26]==0) //[new]
@@ -105,8 +105,8 @@ namespace form
 						select_ = GameForm.StatusY + scrollValue_;
 					}
 					//[new]スクロールバー
-					if (GameForm.ListMax>6){GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
-					else {GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
+					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
+					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					g.SetColor(60, 100, 200);
 					g.DrawString("建物", 28, 70);
 					g.DrawString("合計", 28, 198);
@@ -152,8 +152,8 @@ namespace form
 						select_ = GameForm.StatusY + scrollValue_;
 					}
 					//[new]スクロールバー
-					if (GameForm.ListMax>6){GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
-					else {GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
+					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
+					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
 					g.SetColor(60, 100, 200);
 					g.DrawString("名前", 28, 70);
@@ -169,8 +169,8 @@ namespace form
 						select_ = GameForm.StatusY + scrollValue_;
 					}
 					//[new]スクロールバー
-					if (GameForm.ListMax>6){GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
-					else {GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
+					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
+					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
 					g.SetColor(60, 100, 200);
 					g.DrawString("名前", 52, 70);
@@ -186,8 +186,8 @@ namespace form
 						select_ = GameForm.StatusY + scrollValue_;
 					}
 					//[new]スクロールバー
-					if (GameForm.ListMax>6){GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
-					else {GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
+					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
+					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
 					g.SetColor(60, 100, 200);
 					g.DrawString("名前", 52, 70);
@@ -196,47 +196,47 @@ namespace form
 				}
 				//共通
 				g.SetColor(255, 177, 159);
-				g.FillRect(24, 106 + TITLE_HEIGHT * GameForm.StatusY - 13, 189, 14);
-				g.DrawImage(GameForm.imgMain,213-GameForm.KeyAnimeT/5%3,106+TITLE_HEIGHT*GameForm.StatusY-13+2,66,0,TITLE_HEIGHT,TYPE_TEST);
+				g.FillRect(24, 106 + 16 * GameForm.StatusY - 13, 189, 14);
+				g.DrawImage(GameForm.imgMain,213-GameForm.KeyAnimeT/5%3,106+16*GameForm.StatusY-13+2,66,0,16,10);
 				for (t = 0; t < 6; t++)
 				{
 					if (GameForm.FormY + t < GameForm.ListMax)
 					{
 						//[new]タッチカーソル修正
-						GameView.AddTouch(g,TYPE_TEST2,24,106+TITLE_HEIGHT*t-13,189,14,0x20000|scrollValue_+t,TouchOption.Create().Margin(20,20,0,0));
+						GameView.AddTouch(g,11,24,106+16*t-13,189,14,0x20000|scrollValue_+t,TouchOption.Create().Margin(20,20,0,0));
 						if (GameForm.FormPageNow == 0)
 						{
-							g.SetClip(27, 94 + TITLE_HEIGHT * t - 13+TYPE_SAVE_MENU-4, 16, 18);
-							GameForm.DrawHuman(g, 27, 89+TITLE_HEIGHT*t,GameForm.HumanFace[GameForm.List[GameForm.FormY + t]],GameForm.HumanBody(GameForm.List[GameForm.FormY + t]),3,GameForm.HumanFireNow[GameForm.List[GameForm.FormY + t]]);
+							g.SetClip(27, 94 + 16 * t - 13+12-4, 16, 18);
+							GameForm.DrawHuman(g, 27, 89+16*t,GameForm.HumanFace[GameForm.List[GameForm.FormY + t]],GameForm.HumanBody(GameForm.List[GameForm.FormY + t]),3,GameForm.HumanFireNow[GameForm.List[GameForm.FormY + t]]);
 							g.ClearClip();
 							if (GameForm.FormX == 0)
 							{
 								g.SetColor(30, 30, 30);
-								g.DrawString(GameForm.ZyuminName[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]],48,106+TITLE_HEIGHT*t-TYPE_SAVE_MENU);
-								GameForm.DrawYen(g,164,106+TITLE_HEIGHT*t-TYPE_TEST, GameForm.HumanChokin[GameForm.List[GameForm.FormY + t]], 1, 1);
+								g.DrawString(GameForm.ZyuminName[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]],48,106+16*t-12);
+								GameForm.DrawYen(g,164,106+16*t-10, GameForm.HumanChokin[GameForm.List[GameForm.FormY + t]], 1, 1);
 								if (GameForm.HumanHome[GameForm.List[GameForm.FormY + t]] >= 0)
 								{
-									GameForm.DrawYen(g, 212, 106 + TITLE_HEIGHT * t - TYPE_TEST, GameForm.CallHumanKokudaka( GameForm.List[GameForm.FormY + t]), 0, 1, 3);
+									GameForm.DrawYen(g, 212, 106 + 16 * t - 10, GameForm.CallHumanKokudaka( GameForm.List[GameForm.FormY + t]), 0, 1, 3);
 								}
 								else
 								{
-									g.DrawString("--", 212, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU,4);
+									g.DrawString("--", 212, 106 + 16 * t - 12,4);
 								}
 							}
 							else if (GameForm.FormX == 1)
 							{
 								g.SetColor(30, 30, 30);
-								g.DrawString(GameForm.JobName[GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 48, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU);
-								g.DrawImage(GameForm.imgMain, 83, (float)(106 + TITLE_HEIGHT * t - TYPE_TEST2), 131+TYPE_TEST*GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 20 + GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]]/5*TYPE_SAVE_MENU, TYPE_TEST, TYPE_SAVE_MENU);
+								g.DrawString(GameForm.JobName[GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 48, 106 + 16 * t - 12);
+								g.DrawImage(GameForm.imgMain, 83, (float)(106 + 16 * t - 11), 131+10*GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 20 + GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]]/5*12, 10, 12);
 								for (t2 = 0; t2 < 4; t2++)
 								{
 									if (GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2) >= 80)
 									{
-										GameForm.DrawYen(g, 212 - t2 * 28-2, 106 + TITLE_HEIGHT * t - TYPE_TEST2, GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2), 0, 1,1);
+										GameForm.DrawYen(g, 212 - t2 * 28-2, 106 + 16 * t - 11, GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2), 0, 1,1);
 									}
 									else
 									{
-										GameForm.DrawYen(g, 212 - t2 * 28-2, 106 + TITLE_HEIGHT * t - TYPE_TEST2, GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2), 0, 1);
+										GameForm.DrawYen(g, 212 - t2 * 28-2, 106 + 16 * t - 11, GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2), 0, 1);
 									}
 								}
 							}
@@ -244,7 +244,7 @@ namespace form
 						else if (GameForm.FormPageNow == 1)
 						{
 							g.SetColor(30, 30, 30);
-							g.DrawString(GameForm.KentikuName[(int)GameForm.List[GameForm.FormY + t]], 28, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU);
+							g.DrawString(GameForm.KentikuName[(int)GameForm.List[GameForm.FormY + t]], 28, 106 + 16 * t - 12);
 							if (GameForm.FormX == 0)
 							{
 								int ZyuminMutumi = 0;
@@ -255,45 +255,45 @@ namespace form
 								} else {
 									g.SetColor(30, 30, 30);
 								}
-								g.DrawString(YEN("両", ZyuminMutumi), 208, 106+TITLE_HEIGHT*t-TYPE_SAVE_MENU, 4);
+								g.DrawString(YEN("両", ZyuminMutumi), 208, 106+16*t-12, 4);
 								g.SetColor(30, 30, 30);
-								g.DrawString(LT("<0>個", (GameForm.KentikuPointMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]])), 146, 106+TITLE_HEIGHT*t-TYPE_SAVE_MENU, 4);
+								g.DrawString(LT("<0>個", (GameForm.KentikuPointMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]])), 146, 106+16*t-12, 4);
 							}
 							else
 							{
 								if (GameForm.KentikuMode[GameForm.List[GameForm.FormY + t]] == 2){
-									g.DrawString(LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + t]]), 146, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU, 4);
+									g.DrawString(LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + t]]), 146, 106 + 16 * t - 12, 4);
 								}
 								int KentikuIzih = GameForm.KentikuIzihi[GameForm.List[GameForm.FormY + t]]*GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]];
-								g.DrawString(YEN("両", KentikuIzih), 208, 106+TITLE_HEIGHT*t-TYPE_SAVE_MENU, 4);
+								g.DrawString(YEN("両", KentikuIzih), 208, 106+16*t-12, 4);
 							}
 						}
 						else if (GameForm.FormPageNow == 2)
 						{
 							//施設
 							g.SetColor(30, 30, 30);
-							g.DrawString(GameForm.BillName[GameForm.List[GameForm.FormY + t]], 28, 106 + TITLE_HEIGHT * t - TYPE_SAVE_MENU);
-							GameForm.DrawYen(g, 146,106+TITLE_HEIGHT*t-TYPE_TEST, GameForm.CallBillKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
-							g.DrawString(YEN((GameForm.BillRieki[GameForm.List[GameForm.FormY + t]])), 208, 106+TITLE_HEIGHT*t-TYPE_SAVE_MENU, 4);
+							g.DrawString(GameForm.BillName[GameForm.List[GameForm.FormY + t]], 28, 106 + 16 * t - 12);
+							GameForm.DrawYen(g, 146,106+16*t-10, GameForm.CallBillKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
+							g.DrawString(YEN((GameForm.BillRieki[GameForm.List[GameForm.FormY + t]])), 208, 106+16*t-12, 4);
 						}
 						else if (GameForm.FormPageNow == 3)
 						{
-							g.SetClip(51, 94 + TITLE_HEIGHT * t - 13+TYPE_SAVE_MENU-4, 16, 18);
-							GameForm.DrawHuman(g, 51, 89+TITLE_HEIGHT*t,GameForm.HumanFace[GameForm.List[GameForm.FormY + t]],GameForm.HumanBody(GameForm.List[GameForm.FormY + t]),3,GameForm.HumanFireNow[GameForm.List[GameForm.FormY + t]]);
+							g.SetClip(51, 94 + 16 * t - 13+12-4, 16, 18);
+							GameForm.DrawHuman(g, 51, 89+16*t,GameForm.HumanFace[GameForm.List[GameForm.FormY + t]],GameForm.HumanBody(GameForm.List[GameForm.FormY + t]),3,GameForm.HumanFireNow[GameForm.List[GameForm.FormY + t]]);
 							g.ClearClip();
 							g.SetColor(30, 30, 30);
-							g.DrawString(LT("<0>位",(GameForm.FormY+t+1)),28,106+TITLE_HEIGHT*t-TYPE_SAVE_MENU);
-							g.DrawString(GameForm.ZyuminName[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]],72,106+TITLE_HEIGHT*t-TYPE_SAVE_MENU);
-							GameForm.DrawYen(g, 208, 106 + TITLE_HEIGHT * t - TYPE_TEST, GameForm.CallHumanKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
+							g.DrawString(LT("<0>位",(GameForm.FormY+t+1)),28,106+16*t-12);
+							g.DrawString(GameForm.ZyuminName[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]],72,106+16*t-12);
+							GameForm.DrawYen(g, 208, 106 + 16 * t - 10, GameForm.CallHumanKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
 						}
 						else if (GameForm.FormPageNow == 4)
 						{
 							g.SetColor(30, 30, 30);
-							g.DrawString(LT("<0>位",(GameForm.FormY+t+1)),28,106+TITLE_HEIGHT*t-TYPE_SAVE_MENU);
+							g.DrawString(LT("<0>位",(GameForm.FormY+t+1)),28,106+16*t-12);
 							g.SetClip(52,0,120,240);
-							g.DrawString(LT(GameForm.KentikuName[(int)GameForm.BillKentiku[GameForm.List[GameForm.FormY + t]]])+" "+GameForm.BillName[GameForm.List[GameForm.FormY + t]],52,106+TITLE_HEIGHT*t-TYPE_SAVE_MENU);
+							g.DrawString(LT(GameForm.KentikuName[(int)GameForm.BillKentiku[GameForm.List[GameForm.FormY + t]]])+" "+GameForm.BillName[GameForm.List[GameForm.FormY + t]],52,106+16*t-12);
 							g.ClearClip();
-							GameForm.DrawYen(g, 208, 106 + TITLE_HEIGHT * t - TYPE_TEST, GameForm.CallBillKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
+							GameForm.DrawYen(g, 208, 106 + 16 * t - 10, GameForm.CallBillKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
 						}
 					}
 				}
@@ -303,21 +303,21 @@ namespace form
 			{
 				if (GameForm.StatusX < 2)
 				{
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("城下町") + " " + LT(GameForm.MapFieldName[GameForm.MapFieldIndex]));
+					GameForm.DrawWindow(g, 220, 170, 11, LT("城下町") + " " + LT(GameForm.MapFieldName[GameForm.MapFieldIndex]));
 				}
 				else if (GameForm.StatusX == 2)
 				{
-					GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, "石高の詳細");
+					GameForm.DrawWindow(g, 220, 170, 11, "石高の詳細");
 				}
 				GameForm.DrawBox(g, 17, 85, 219, 195);
 				if (GameForm.StatusX == 0)
 				{
-					GameView.AddTouch(g,TYPE_SAVE_MENU,220,86,3,107,0x100000,TouchOption.Create(new int[]{1,1,0}).Flag(2));
+					GameView.AddTouch(g,12,220,86,3,107,0x100000,TouchOption.Create(new int[]{1,1,0}).Flag(2));
 					g.DrawImage(GameForm.imgDataIcon, 23, 69, 54, 59, 13, 14);
 					g.SetColor(60, 100, 200);
 					g.DrawString(LF("10,-4,+2"),GameForm.TownName, 44, 70);
-					g.DrawImage(GameForm.imgMain, 134, 72, 77, TYPE_TEST, 13, TYPE_TEST);
-					g.DrawImage(GameForm.imgMain, 152, 71, 131+TYPE_TEST*GameForm.TownStar, 20+TYPE_SAVE_MENU*(GameForm.TownStar/5), TYPE_TEST, TYPE_SAVE_MENU);
+					g.DrawImage(GameForm.imgMain, 134, 72, 77, 10, 13, 10);
+					g.DrawImage(GameForm.imgMain, 152, 71, 131+10*GameForm.TownStar, 20+12*(GameForm.TownStar/5), 10, 12);
 					g.SetColor(30, 30, 30);
 					g.DrawString(GameForm.StarName[GameForm.TownStar - 1], 191, 70, 2);
 					if (GameForm.FormY == 0)
@@ -332,7 +332,7 @@ namespace form
 						GameForm.DrawFillTouch(g, 97,131,114,17,GameForm.KeyAnimeT);
 						g.SetColor(255, 177, 159);											
 						g.FillRect(97, 95 + 18 * GameForm.StatusY, 114, 17);
-						g.DrawImage(GameForm.imgMain,208-GameForm.KeyAnimeT/5%3,95+18*GameForm.StatusY-13+5+TYPE_SAVE_MENU,66,0,TITLE_HEIGHT,TYPE_TEST);
+						g.DrawImage(GameForm.imgMain,208-GameForm.KeyAnimeT/5%3,95+18*GameForm.StatusY-13+5+12,66,0,16,10);
 						GameView.AddTouch(g,3,97,95,114,17,0x20000) ;
 						GameView.AddTouch(g,3,97,113,114,17,0x20001) ;
 						GameView.AddTouch(g,3,97,131,114,17,0x20002) ;
@@ -427,12 +427,12 @@ namespace form
 								}
 							}							
 							g.SetColor(255,245,255);
-							g.FillRect(24, 90 + 19 * (1 + t) -TYPE_SAVE_MENU-2, 68, 18);
+							g.FillRect(24, 90 + 19 * (1 + t) -12-2, 68, 18);
 							if (t <= 3 || (t == 4 && ZyuminMax > 0)){
 								g.SetColor(60,100,200);
-								g.DrawString(GameForm.JobName[t], 28, 90 + 19 * (1 + t) -TYPE_SAVE_MENU);
+								g.DrawString(GameForm.JobName[t], 28, 90 + 19 * (1 + t) -12);
 								g.SetColor(30,30,30);
-								g.DrawString(LT("",ZyuminMax),88, 90 + 19 * (1 + t) -TYPE_SAVE_MENU,4);
+								g.DrawString(LT("",ZyuminMax),88, 90 + 19 * (1 + t) -12,4);
 							}
 						}
 						GameForm.DrawYen(g, 204+(Jp()?0:2), 99, GameForm.TownKokudaka, 0, 1,3);
@@ -450,7 +450,7 @@ namespace form
 					GameForm.DrawHuman(g, 32, 114, 7, 0,3);
 					g.ClearClip();
 					g.DrawImage(GameForm.imgDataIcon, 32, 132, 39, 73, 15, 15);
-					g.DrawImage(GameForm.imgMain, 31, 149, 64, 54, TITLE_HEIGHT, TITLE_HEIGHT);
+					g.DrawImage(GameForm.imgMain, 31, 149, 64, 54, 16, 16);
 					g.DrawImage(GameForm.imgDataIcon, 32, 168, 54, 73, 15, 15);
 					g.SetColor(30, 30, 30);
 					g.DrawString("基礎とお城", 56, 97);
@@ -460,7 +460,7 @@ namespace form
 					g.DrawString("工芸品", 56, 169);
 					for (t = 0; t < 5; t++)
 					{
-						GameForm.DrawYen(g, 204, 109+18*t-TYPE_TEST, GameForm.TownListKokudaka[t], 0, 1, 3);
+						GameForm.DrawYen(g, 204, 109+18*t-10, GameForm.TownListKokudaka[t], 0, 1, 3);
 					}
 					GameForm.DrawYen(g, 204, 200, GameForm.TownKokudaka, 0, 1, 3);
 				}
@@ -521,7 +521,7 @@ namespace form
 				g.SetColor(90, 50, 30);
 				for (t = 0; t <= 3; t++)
 				{
-					g.DrawString(LF(",-2"),StringEx.SubstringJ(GameForm.KaiwaLine[GameForm.KaiwaPage * 4 + t], 0, k[t]), 36, 102 + TITLE_HEIGHT * t - TYPE_SAVE_MENU);
+					g.DrawString(LF(",-2"),StringEx.SubstringJ(GameForm.KaiwaLine[GameForm.KaiwaPage * 4 + t], 0, k[t]), 36, 102 + 16 * t - 12);
 				}
 				if (StringEx.Length(GameForm.KaiwaLine[GameForm.KaiwaPage * 4] + GameForm.KaiwaLine[GameForm.KaiwaPage * 4 + 1] + GameForm.KaiwaLine[GameForm.KaiwaPage * 4 + 2] + GameForm.KaiwaLine[GameForm.KaiwaPage * 4 + 3]) <= GameForm.KaiwaTime)
 				{
@@ -598,7 +598,7 @@ namespace form
 				}
 				if (GameForm.ModeCaption == 153)
 				{
-					g.DrawString(GameForm.SlotName[GameForm.StatusY]+" "+(GameForm.SlotTimeDay[GameForm.StatusY] / 48 + 1)+"年 "+(GameForm.SlotTimeDay[GameForm.StatusY] / 4 - GameForm.SlotTimeDay[GameForm.StatusY] / 48 * TYPE_SAVE_MENU + 1)+"月 "+(GameForm.SlotTimeDay[GameForm.StatusY] % 4 + 1)+"週", 120, 105, 2);
+					g.DrawString(GameForm.SlotName[GameForm.StatusY]+" "+(GameForm.SlotTimeDay[GameForm.StatusY] / 48 + 1)+"年 "+(GameForm.SlotTimeDay[GameForm.StatusY] / 4 - GameForm.SlotTimeDay[GameForm.StatusY] / 48 * 12 + 1)+"月 "+(GameForm.SlotTimeDay[GameForm.StatusY] % 4 + 1)+"週", 120, 105, 2);
 					g.DrawString("に上書き保存します", 120, 123, 2);
 				}
 				if (GameForm.ModeCaption < 150)
@@ -627,7 +627,7 @@ namespace form
 			float s = ((float)gameWidth - sw*2) / 240f;
 			float WY = sw - 1*s, TMY = 116*s;
 			float tabH=20f;
-			if (GameForm.ModeForm == TITLE_HEIGHT)
+			if (GameForm.ModeForm == 16)
 			{
 				int oldOriginX = g.GetOriginX(), oldOriginY = g.GetOriginY();
 				g.SetOrigin(0, 0);
@@ -677,7 +677,7 @@ namespace form
 				{
 					if (GameForm.BillEnabled[t] > 0 && GameForm.KentikuMode[GameForm.BillKentiku[t]] == 4)
 					{
-						g.DrawImage(GameForm.imgDataIcon, WX - 4 + GameForm.BillPointX[t] * 4 - GameForm.BillPointY[t] * 4 - 1, TMapY + GameForm.BillPointX[t] * 2 + GameForm.BillPointY[t] * 2 - GameForm.MapTakasa[GameForm.BillPointX[t]][GameForm.BillPointY[t]] / 20 * 2 - 1 - TYPE_SAVE_MENU, 54, 59, 13, 14);
+						g.DrawImage(GameForm.imgDataIcon, WX - 4 + GameForm.BillPointX[t] * 4 - GameForm.BillPointY[t] * 4 - 1, TMapY + GameForm.BillPointX[t] * 2 + GameForm.BillPointY[t] * 2 - GameForm.MapTakasa[GameForm.BillPointX[t]][GameForm.BillPointY[t]] / 20 * 2 - 1 - 12, 54, 59, 13, 14);
 					}
 				}
 				
@@ -706,7 +706,7 @@ namespace form
 				for (t = 0; t < 6; t++)
 				{
 					g.SetColor(0, 0, 0);
-					g.FillRect((47 + 26*2*(t % 3))*s+sw+((Jp()?0:-4)), view_.GetGameHeight()-240+180+27+TITLE_HEIGHT*(t/3), 9, 9);
+					g.FillRect((47 + 26*2*(t % 3))*s+sw+((Jp()?0:-4)), view_.GetGameHeight()-240+180+27+16*(t/3), 9, 9);
 					if (t == 0){
 						g.SetColor(191, 191, 191);
 					}
@@ -725,15 +725,15 @@ namespace form
 					if (t == 5){
 						g.SetColor(240, 98, 20);
 					}
-					g.FillRect((47 + 26*2*(t % 3) + 1)*s+sw+((Jp()?0:-4)), view_.GetGameHeight()-240+180+27+TITLE_HEIGHT*(t/3) + 1, 7, 7);
+					g.FillRect((47 + 26*2*(t % 3) + 1)*s+sw+((Jp()?0:-4)), view_.GetGameHeight()-240+180+27+16*(t/3) + 1, 7, 7);
 				}
 				g.SetColor(5, 103, 255);
-				g.DrawString(LF("11,,+1"),"道", 60*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-				g.DrawString(LF("11,,+1"),"植物", 60*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
-				g.DrawString(LF("11,,+1"),"お店", 112*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-				g.DrawString(LF("11,,+1"),"水路", 112*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
-				g.DrawString(LF("11,,+1"),"住居", 164*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TITLE_HEIGHT - TYPE_SAVE_MENU);
-				g.DrawString(LF("11,,+1"),"宿", 164*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - TYPE_SAVE_MENU);
+				g.DrawString(LF("11,,+1"),"道", 60*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 16 - 12);
+				g.DrawString(LF("11,,+1"),"植物", 60*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 12);
+				g.DrawString(LF("11,,+1"),"お店", 112*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 16 - 12);
+				g.DrawString(LF("11,,+1"),"水路", 112*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 12);
+				g.DrawString(LF("11,,+1"),"住居", 164*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 16 - 12);
+				g.DrawString(LF("11,,+1"),"宿", 164*s+sw+((Jp()?0:-5)), view_.GetGameHeight() - 7 - 12);
 				g.SetColor(113, 124, 255);
 				if (touchBuildDrag_){
 					g.SetColor(255, 124, 113);

@@ -96,8 +96,8 @@ if (GameForm.ModeForm == 1) {
 		break;
 	case 18:
 		if (e.type == TouchEvent.TYPE_CLICK) {
-			TouchEffect effect = view_.AddEffect(0, (int)c.paintX, (int)c.paintY, (int)((c.value == TITLE_HEIGHT) ? 2 : 3), c);
-			if (c.value == TITLE_HEIGHT) {
+			TouchEffect effect = view_.AddEffect(0, (int)c.paintX, (int)c.paintY, (int)((c.value == 16) ? 2 : 3), c);
+			if (c.value == 16) {
 				effect.vx_ = (float)(float)-10;
 				dash = (int)-1;
 			}

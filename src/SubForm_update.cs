@@ -52,7 +52,7 @@ namespace form
       }
       this.canvas_.SetLinearFilterEnable(linearFilterEnable);
       // KeyAnimeT/7%2 shifts the cursor one pixel, alternating every 7 ticks.
-      g.DrawImage(GameForm.imgMain, (float)(tx - 51 + 120 + GameForm.KeyAnimeT / 7 % 2), (float)(ty + 20 - 19 + TStatusY * 26 + 7), 66, 0, TITLE_HEIGHT, 10);
+      g.DrawImage(GameForm.imgMain, (float)(tx - 51 + 120 + GameForm.KeyAnimeT / 7 % 2), (float)(ty + 20 - 19 + TStatusY * 26 + 7), 66, 0, 16, 10);
       // The origin was reset to 0,0 for drawing and is put back for the caller.
       g.SetOrigin(originX, originY);
     }
@@ -195,8 +195,8 @@ namespace form
         {
           enterCnt++;
         }
-        // Two or more directions held at once flush the key buffer, except in TITLE_HEIGHT mode.
-        if (enterCnt > 1 && GameForm.ModeForm != TITLE_HEIGHT)
+        // Two or more directions held at once flush the key buffer, except on the minimap (16).
+        if (enterCnt > 1 && GameForm.ModeForm != 16)
         {
           canvas_.ClearKeyBuffer();
         }

@@ -74,7 +74,7 @@ namespace form
 					// Every entry after the first gets a one-pixel separator line above it.
 					if (a > 0)
 					{
-						g.DrawScaledImage(GameForm.imgInterface0, (float)(c + 1), (float)(d + 26 * a), (float)(64 * bw / 100 * GameForm.MenuTime[0] / 3), 1, 37, 89, 64 * GameForm.MenuTime[0] / 3, 1);
+						g.DrawScaledImage(GameForm.imgInterface0, c + 1, d + 26 * a, 64 * bw / 100 * GameForm.MenuTime[0] / 3, 1, 37, 89, 64 * GameForm.MenuTime[0] / 3, 1);
 					}
 					a++;
 				}
@@ -95,11 +95,11 @@ namespace form
 					{
 						g.SetColor(60, 40, 10);
 					}
-					g.DrawString(this.LF("11,+14,,2"), str2[a], (float)(c + 5 + 23 - 18 + 6 + 13 + 10), (float)(d - 25 + 42 + 1 + 26 * a - 12 + 3));
+					g.DrawString(this.LF("11,+14,,2"), str2[a], c + 5 + 23 - 18 + 6 + 13 + 10, d - 25 + 42 + 1 + 26 * a - 12 + 3);
 					// A MenuNew flag of 1 draws a badge on that entry.
 					if (GameForm.MenuNew[a] == 1)
 					{
-						g.DrawImage(GameForm.imgMain, (float)(c + 23 - 18 - 3), (float)(d - 25 + 42 + 26 * a - 11), 73, 157, 19, 10);
+						g.DrawImage(GameForm.imgMain, c + 23 - 18 - 3, d - 25 + 42 + 26 * a - 11, 73, 157, 19, 10);
 					}
 					a++;
 				}
@@ -130,27 +130,27 @@ namespace form
 					g.DrawScaledImage(GameForm.imgInterface0, c + 9, d, 151, 20, 0, 26, 240, 20);
 					g.DrawImage(GameForm.imgDataIcon, c + 9 + 6, d + 3, 39, 73, 15, 15);
 					g.SetColor(30, 30, 30);
-					g.DrawString(MyFormBase.LT("<0>研究", MyFormBase.LT(GameForm.KentikuName[kh])), (float)(c + 9 + 28), (float)(d + 16 - 12 + 1));
+					g.DrawString(MyFormBase.LT("<0>研究", MyFormBase.LT(GameForm.KentikuName[kh])), c + 9 + 28, d + 16 - 12 + 1);
 					// Progress is a whole-number percentage. For example, 45 of KentikuMaxKenkyu
 					// 180 gives 45 * 100 / 180 = 25%.
-					g.DrawString(GameForm.KentikuTimeKenkyu[kh] * 100 / GameForm.KentikuMaxKenkyu + "%", (float)(c + 162 - 10), (float)(d + 16 - 12 + 1), 4);
+					g.DrawString(GameForm.KentikuTimeKenkyu[kh] * 100 / GameForm.KentikuMaxKenkyu + "%", c + 162 - 10, d + 16 - 12 + 1, 4);
 				}
 				// ClampMin keeps the bar at least 240 pixels wide after the side margins are taken
 				// off. The bar's height also grows with MenuTime[0].
-				g.DrawScaledImage(GameForm.imgInterface0, (float)view_.GetSideSoftWidth(), (float)(view_.GetGameHeight() - 21), (float)(global::main.AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2), 21 * GameForm.MenuTime[0] / 3, 0, 25, 240, 21 * GameForm.MenuTime[0] / 3);
+				g.DrawScaledImage(GameForm.imgInterface0, view_.GetSideSoftWidth(), view_.GetGameHeight() - 21, global::main.AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2, 21 * GameForm.MenuTime[0] / 3, 0, 25, 240, 21 * GameForm.MenuTime[0] / 3);
 				g.SetColor(60, 100, 200);
-				g.DrawString("総石高", (float)(view_.GetSideSoftWidth() + 10), (float)(view_.GetGameHeight() - 4 + 1 - 12));
+				g.DrawString("総石高", view_.GetSideSoftWidth() + 10, view_.GetGameHeight() - 4 + 1 - 12);
 				GameForm.DrawYen(g, view_.GetSideSoftWidth() + 10 + 48 + ((MyFormBase.Jp()) ? 0 : 20), view_.GetGameHeight() - 4 - 10, GameForm.TownKokudaka, 0, 0, 3);
 				g.SetColor(60, 100, 200);
-				g.DrawString("全国ﾗﾝｷﾝｸﾞ", (float)(view_.GetGameWidth() - view_.GetSideSoftWidth() - 100), (float)(view_.GetGameHeight() - 4 + 1 - 12));
+				g.DrawString("全国ﾗﾝｷﾝｸﾞ", view_.GetGameWidth() - view_.GetSideSoftWidth() - 100, view_.GetGameHeight() - 4 + 1 - 12);
 				// Ranks above 100 show "--" instead of a number.
 				if (GameForm.TownRank[0] <= 100)
 				{
-					g.DrawString(MyFormBase.LT("<0>位", (long) GameForm.TownRank[0]), (float)(view_.GetGameWidth() - view_.GetSideSoftWidth() - 10), (float)(view_.GetGameHeight() - 4 + 1 - 12), 4);
+					g.DrawString(MyFormBase.LT("<0>位", GameForm.TownRank[0]), view_.GetGameWidth() - view_.GetSideSoftWidth() - 10, view_.GetGameHeight() - 4 + 1 - 12, 4);
 				}
 				else
 				{
-					g.DrawString(MyFormBase.LT("--位"), (float)(view_.GetGameWidth() - view_.GetSideSoftWidth() - 10), (float)(view_.GetGameHeight() - 4 + 1 - 12), 4);
+					g.DrawString(MyFormBase.LT("--位"), view_.GetGameWidth() - view_.GetSideSoftWidth() - 10, view_.GetGameHeight() - 4 + 1 - 12, 4);
 				}
 				// The four research point totals are laid out in a two-by-two grid. Column is a %
 				// 2 and row is a / 2, so index 3 lands at column 1, row 1.
@@ -162,10 +162,10 @@ namespace form
 					a = 0;
 					while (a < 4)
 					{
-						g.DrawImage(GameForm.imgDataIcon, c + 6 + 78 * (a % 2), d + 4 + 21 * (int)((double) a / 2), 16 * a, 17, 16, 15);
+						g.DrawImage(GameForm.imgDataIcon, c + 6 + 78 * (a % 2), d + 4 + 21 * (a / 2), 16 * a, 17, 16, 15);
 						g.SetColor(51, 26, 89);
-						g.DrawString(this.LF("11,-1,+1"), GameForm.KenkyuName[a], (float)(c + 25 + 78 * (a % 2)), (float)(d + 17 + 21 * (int)((double) a / 2) - 12));
-						GameForm.DrawYen(g, c + 74 + 78 * (a % 2), d + 17 + 21 * (int)((double) a / 2) - 10, GameForm.KenkyuPoint[a], 0, 1, 1);
+						g.DrawString(this.LF("11,-1,+1"), GameForm.KenkyuName[a], c + 25 + 78 * (a % 2), d + 17 + 21 * (a / 2) - 12);
+						GameForm.DrawYen(g, c + 74 + 78 * (a % 2), d + 17 + 21 * (a / 2) - 10, GameForm.KenkyuPoint[a], 0, 1, 1);
 						a++;
 					}
 				}
@@ -206,7 +206,7 @@ namespace form
 				a = 0;
 				while (a < GameForm.KentikuMax)
 				{
-					if (GameForm.KentikuEnabled[a] >= 3 && GameForm.KentikuFormX[a] == (int) GameForm.FormX)
+					if (GameForm.KentikuEnabled[a] >= 3 && GameForm.KentikuFormX[a] == GameForm.FormX)
 					{
 						GameForm.List[GameForm.ListMax++] = a;
 					}
@@ -225,7 +225,7 @@ namespace form
 					int alpha = 180;
 					// The highlighted cell is row StatusY times two plus column StatusX, counted
 					// relative to the visible page.
-					if (a == (int) GameForm.StatusY * 2 + (int) GameForm.StatusX)
+					if (a == GameForm.StatusY * 2 + GameForm.StatusX)
 					{
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(128, 232, 255));
 					}
@@ -234,29 +234,29 @@ namespace form
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(247, 247, 247));
 					}
 					g.SetRenderMode(1, alpha, 255 - alpha);
-					g.FillRect((float)(c + 3 + (cw + 5) * (a % 2)), (float)(d - 24 + 46 + 1 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 4) * GameForm.MenuTime[1] / 3), (float)((ch + 3) * GameForm.MenuTime[1] / 3));
+					g.FillRect(c + 3 + (cw + 5) * (a % 2), d - 24 + 46 + 1 + (ch + 4) * (a / 2), (cw + 4) * GameForm.MenuTime[1] / 3, (ch + 3) * GameForm.MenuTime[1] / 3);
 					g.SetRenderMode(0, 255, 0);
 					g.SetColor(172, 177, 25);
-					g.DrawRect((float)(c + 2 + (cw + 5) * (a % 2)), (float)(d - 24 + 46 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 5) * GameForm.MenuTime[1] / 3), (float)((ch + 4) * GameForm.MenuTime[1] / 3));
+					g.DrawRect(c + 2 + (cw + 5) * (a % 2), d - 24 + 46 + (ch + 4) * (a / 2), (cw + 5) * GameForm.MenuTime[1] / 3, (ch + 4) * GameForm.MenuTime[1] / 3);
 					g.SetColor(61, 78, 42);
-					if ((int)((double) a / 2) < 2)
+					if (a / 2 < 2)
 					{
-						g.DrawRect((float)(c + 3 + (cw + 5) * (a % 2)), (float)(d - 24 + 47 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 3) * GameForm.MenuTime[1] / 3), (float)((ch + 2) * GameForm.MenuTime[1] / 3));
+						g.DrawRect(c + 3 + (cw + 5) * (a % 2), d - 24 + 47 + (ch + 4) * (a / 2), (cw + 3) * GameForm.MenuTime[1] / 3, (ch + 2) * GameForm.MenuTime[1] / 3);
 					}
 					else
 					{
-						g.DrawRect((float)(c + 3 + (cw + 5) * (a % 2)), (float)(d - 24 + 47 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 3) * GameForm.MenuTime[1] / 3), (float)((ch + 3) * GameForm.MenuTime[1] / 3));
+						g.DrawRect(c + 3 + (cw + 5) * (a % 2), d - 24 + 47 + (ch + 4) * (a / 2), (cw + 3) * GameForm.MenuTime[1] / 3, (ch + 3) * GameForm.MenuTime[1] / 3);
 					}
 					g.SetColor(106, 135, 73);
-					g.DrawRect((float)(c + 4 + (cw + 5) * (a % 2)), (float)(d - 24 + 48 + (ch + 4) * (int)((double) a / 2)), (float)((cw + 1) * GameForm.MenuTime[1] / 3), (float)((ch + 1) * GameForm.MenuTime[1] / 3));
+					g.DrawRect(c + 4 + (cw + 5) * (a % 2), d - 24 + 48 + (ch + 4) * (a / 2), (cw + 1) * GameForm.MenuTime[1] / 3, (ch + 1) * GameForm.MenuTime[1] / 3);
 					// A cell draws content only when a list item exists at FormPageNow * 2 + a.
 					// Empty cells still get a touch area, but without option 16.
 					if (GameForm.ListMax > GameForm.FormPageNow * 2 + a)
 					{
 						// The touch code is 131072 | (scrollValue_ * 2 + a), which sends the
 						// absolute list index rather than the cell number.
-						kairo.unity.surface.GameView.AddTouch(g, 11, c + 5 + (cw + 5) * (a % 2) - 1, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) - 1, cw + 2, ch + 2, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
-						g.SetClip((float)(c + 5 + (cw + 5) * (a % 2)), (float)(d - 24 + 49 + (ch + 4) * (int)((double) a / 2)), (float)(cw * GameForm.MenuTime[1] / 3), (float)(ch * GameForm.MenuTime[1] / 3));
+						kairo.unity.surface.GameView.AddTouch(g, 11, c + 5 + (cw + 5) * (a % 2) - 1, d - 24 + 49 + (ch + 4) * (a / 2) - 1, cw + 2, ch + 2, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
+						g.SetClip(c + 5 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2), cw * GameForm.MenuTime[1] / 3, ch * GameForm.MenuTime[1] / 3);
 						// Graph codes that are non-negative, or -5, -6, -8, -9 or -15, draw a
 						// building sprite. Every other negative code picks its own image, and
 						// anything not matched shows the building's name as text.
@@ -267,79 +267,79 @@ namespace form
 							// sprite.
 							if (GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + a]] == 47)
 							{
-								GameForm.DrawBillSample(g, c + 5 + (cw + 5) * (a % 2) + 2 - GameForm.KentikuZX[(int) GameForm.KentikuPointIndex[24]], d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 12 + 8 - GameForm.KentikuZY[(int) GameForm.KentikuPointIndex[24]], (int) GameForm.KentikuPointIndex[24]);
-								g.DrawImage(GameForm.imgMain, c + 5 + (cw + 5) * (a % 2) + 8, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 12 + 15 + 3, 0, 70, 43, 21);
+								GameForm.DrawBillSample(g, c + 5 + (cw + 5) * (a % 2) + 2 - GameForm.KentikuZX[GameForm.KentikuPointIndex[24]], d - 24 + 49 + (ch + 4) * (a / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.KentikuPointIndex[24]], GameForm.KentikuPointIndex[24]);
+								g.DrawImage(GameForm.imgMain, c + 5 + (cw + 5) * (a % 2) + 8, d - 24 + 49 + (ch + 4) * (a / 2) + 12 + 15 + 3, 0, 70, 43, 21);
 							}
 							else
 							{
-								GameForm.DrawBillSample(g, c + 5 + (cw + 5) * (a % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + a]], d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.List[GameForm.FormPageNow * 2 + a]);
+								GameForm.DrawBillSample(g, c + 5 + (cw + 5) * (a % 2) + 2 - GameForm.KentikuZX[GameForm.List[GameForm.FormPageNow * 2 + a]], d - 24 + 49 + (ch + 4) * (a / 2) + 12 + 8 - GameForm.KentikuZY[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.List[GameForm.FormPageNow * 2 + a]);
 							}
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -2)
 						{
-							g.DrawImage(GameForm.imgRoad[0], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - 30, 60, 58, 60, 29);
+							g.DrawImage(GameForm.imgRoad[0], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - 30, 60, 58, 60, 29);
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -3)
 						{
-							g.DrawImage(GameForm.imgRoad[1], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - 30, 60, 0, 60, 29);
+							g.DrawImage(GameForm.imgRoad[1], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - 30, 60, 0, 60, 29);
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -12)
 						{
-							g.DrawImage(GameForm.imgSeason, c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
+							g.DrawImage(GameForm.imgSeason, c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -13)
 						{
-							g.DrawImage(GameForm.imgBill[13], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
+							g.DrawImage(GameForm.imgBill[13], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -14)
 						{
-							g.DrawImage(GameForm.imgSeasonB, c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], (int) GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
+							g.DrawImage(GameForm.imgSeasonB, c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][0], GameForm.KentikuShort[GameForm.List[GameForm.FormPageNow * 2 + a]][1], GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + a]], GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + a]]);
 						}
 						else if (GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + a]] == -18)
 						{
-							g.DrawImage(GameForm.imgBill[30], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 48 - 2 - 30 - 8, 180, 0, 60, 37);
+							g.DrawImage(GameForm.imgBill[30], c + 7 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2) + 48 - 2 - 30 - 8, 180, 0, 60, 37);
 						}
 						else
 						{
 							g.SetColor(21, 26, 59);
-							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + a]], (float)(c + 6 + (cw + 5) * (a % 2) + 6), (float)(d - 24 + 48 + (ch + 4) * (int)((double) a / 2) + 30 - 12));
+							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + a]], c + 6 + (cw + 5) * (a % 2) + 6, d - 24 + 48 + (ch + 4) * (a / 2) + 30 - 12);
 						}
 						// Shows how many more can be built: KentikuBillMax minus the number
 						// already placed for that point type.
 						if (GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + a]] >= 0)
 						{
 							b = GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + a]] - GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + a]]];
-							g.DrawImage(GameForm.imgNum, c + 7 + (cw + 5) * (a % 2) + 59 - 4 - 20, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 5 + 34 - 2, 108, 0, 9, 10);
-							GameForm.DrawYen(g, c + 7 + (cw + 5) * (a % 2) + 59, d - 24 + 49 + (ch + 4) * (int)((double) a / 2) + 5 + 34 - 2, (long) b, 0, 1, 0);
+							g.DrawImage(GameForm.imgNum, c + 7 + (cw + 5) * (a % 2) + 59 - 4 - 20, d - 24 + 49 + (ch + 4) * (a / 2) + 5 + 34 - 2, 108, 0, 9, 10);
+							GameForm.DrawYen(g, c + 7 + (cw + 5) * (a % 2) + 59, d - 24 + 49 + (ch + 4) * (a / 2) + 5 + 34 - 2, b, 0, 1, 0);
 						}
 						// This blinking marker shows only when the mode is 2 or more and none of
 						// that type has been placed yet.
 						if (GameForm.KentikuMode[GameForm.List[GameForm.FormPageNow * 2 + a]] >= 2 && GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + a]]] == 0)
 						{
-							g.DrawImage(GameForm.imgMain, c + 6 + (cw + 5) * (a % 2) + 2, d + (ch + 4) * (int)((double) a / 2) + 26, 0 + 23 * (GameForm.KeyAnimeT / 15 % 2), 10, 23, 12);
+							g.DrawImage(GameForm.imgMain, c + 6 + (cw + 5) * (a % 2) + 2, d + (ch + 4) * (a / 2) + 26, 0 + 23 * (GameForm.KeyAnimeT / 15 % 2), 10, 23, 12);
 						}
 						g.ClearClip();
 					}
 					else
 					{
-						kairo.unity.surface.GameView.AddTouch(g, 11, c + 5 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (int)((double) a / 2), cw, ch, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+						kairo.unity.surface.GameView.AddTouch(g, 11, c + 5 + (cw + 5) * (a % 2), d - 24 + 49 + (ch + 4) * (a / 2), cw, ch, 131072 | scrollValue_ * 2 + a, kairo.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 					a++;
 				}
 				g.SetColor(62, 83, 42);
 				// The outer frame scales with MenuTime[0], while the cells scale with MenuTime[1],
 				// so the two animations open independently.
-				g.DrawRect((float)(c - 1), (float)(d + 22), (float)((cw * 2 + 10 + 9 + 1) * GameForm.MenuTime[0] / 3), (float)(((ch + 4) * 3 + 24 - 22 + 1) * GameForm.MenuTime[0] / 3));
+				g.DrawRect(c - 1, d + 22, (cw * 2 + 10 + 9 + 1) * GameForm.MenuTime[0] / 3, ((ch + 4) * 3 + 24 - 22 + 1) * GameForm.MenuTime[0] / 3);
 				g.SetColor(172, 177, 25);
-				g.DrawRect((float)(c + 1), (float)(d + 1 + 1), (float)((cw * 2 + 10 + 8 - 2) * GameForm.MenuTime[0] / 3), (float)(((ch + 4) * 3 + 24 - 2) * GameForm.MenuTime[0] / 3 - 1));
+				g.DrawRect(c + 1, d + 1 + 1, (cw * 2 + 10 + 8 - 2) * GameForm.MenuTime[0] / 3, ((ch + 4) * 3 + 24 - 2) * GameForm.MenuTime[0] / 3 - 1);
 				g.SetColor(175, 139, 30);
-				g.DrawRect((float)c, (float)(d + 1), (float)((cw * 2 + 10 + 8) * GameForm.MenuTime[0] / 3), (float)(((ch + 4) * 3 + 24) * GameForm.MenuTime[0] / 3 - 1));
+				g.DrawRect(c, d + 1, (cw * 2 + 10 + 8) * GameForm.MenuTime[0] / 3, ((ch + 4) * 3 + 24) * GameForm.MenuTime[0] / 3 - 1);
 				g.SetColor(133, 103, 22);
-				g.FillRect((float)c, (float)(d + 1), 1, (float)(((ch + 4) * 3 + 24 + 1 - 2) * GameForm.MenuTime[0] / 3));
+				g.FillRect(c, d + 1, 1, ((ch + 4) * 3 + 24 + 1 - 2) * GameForm.MenuTime[0] / 3);
 				g.DrawImage(GameForm.imgInterface0, c - 1, d, 0, 65, 149, 23);
 				g.DrawImage(GameForm.imgInterface0, c - 1 + 4, d + 2, 52, 67, 44, 19);
 				g.DrawImage(GameForm.imgInterface0, c - 1 + 98, d, 50, 65, 51, 23);
-				g.DrawImage(GameForm.imgInterface0, c + 4 + 48 * (int) GameForm.FormX - 1, d + 2, 4, 67, 44, 19);
+				g.DrawImage(GameForm.imgInterface0, c + 4 + 48 * GameForm.FormX - 1, d + 2, 4, 67, 44, 19);
 				a = 0;
 				while (a < 3)
 				{
@@ -352,19 +352,19 @@ namespace form
 				{
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(this.LF("11,,+1"), "環境", (float)(c + 13), (float)(d - 24 + 41 - 12));
+				g.DrawString(this.LF("11,,+1"), "環境", c + 13, d - 24 + 41 - 12);
 				g.SetColor(61, 40, 10);
-				if ((int) GameForm.FormX == 1)
+				if (GameForm.FormX == 1)
 				{
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(this.LF("11,,+1"), "生活", (float)(c + 13 + 48), (float)(d - 24 + 41 - 12));
+				g.DrawString(this.LF("11,,+1"), "生活", c + 13 + 48, d - 24 + 41 - 12);
 				g.SetColor(61, 40, 10);
-				if ((int) GameForm.FormX == 2)
+				if (GameForm.FormX == 2)
 				{
 					g.SetColor(242, 241, 239);
 				}
-				g.DrawString(this.LF("11,,+1"), "施設", (float)(c + 13 + 96), (float)(d - 24 + 41 - 12));
+				g.DrawString(this.LF("11,,+1"), "施設", c + 13 + 96, d - 24 + 41 - 12);
 				// The left and right arrows bob with loopCounter_ % 20 / 5, which moves them 0 to
 				// 3 pixels.
 				kairo.unity.surface.GameView.AddTouch(g, 18, c - 1 - this.loopCounter_ % 20 / 5, d + 10, this.apdat_.resCom_.seb[0], 3, 16, kairo.unity.surface.TouchOption.Create().Margin(20, 5, 20, 5));
@@ -372,52 +372,52 @@ namespace form
 				cxx = g.GetOriginX();
 				cxy = g.GetOriginY();
 				g.SetOrigin(0, 0);
-				g.DrawScaledImage(GameForm.imgInterface0, (float)view_.GetSideSoftWidth(), (float)(view_.GetGameHeight() - 21), (float)(global::main.AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2), 21 * GameForm.MenuTime[1] / 3, 0, 25, 240, 21 * GameForm.MenuTime[1] / 3);
+				g.DrawScaledImage(GameForm.imgInterface0, view_.GetSideSoftWidth(), view_.GetGameHeight() - 21, global::main.AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2, 21 * GameForm.MenuTime[1] / 3, 0, 25, 240, 21 * GameForm.MenuTime[1] / 3);
 				g.SetColor(51, 26, 89);
 				// The bottom bar describes the selected building. This is done only when the
 				// selection points at a real list item, so List is never read past ListMax.
-				if (GameForm.ListMax > GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX)
+				if (GameForm.ListMax > GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX)
 				{
 					// Affinity values of 5 or less draw an icon taken from a strip of 15-pixel
 					// frames. Higher values show only the name, shifted left.
-					if (GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX]] <= 5)
+					if (GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]] <= 5)
 					{
-						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX]], (float)(view_.GetSideSoftWidth() + 6 + 21), (float)(view_.GetGameHeight() - 17 + 13 - 12));
-						g.DrawImage(GameForm.imgMain, (float)(view_.GetSideSoftWidth() + 8), (float)(view_.GetGameHeight() - 4 - 14 + 1), 131 + 15 * GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX]], 70, 15, 15);
+						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 6 + 21, view_.GetGameHeight() - 17 + 13 - 12);
+						g.DrawImage(GameForm.imgMain, view_.GetSideSoftWidth() + 8, view_.GetGameHeight() - 4 - 14 + 1, 131 + 15 * GameForm.KentikuAisyo[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], 70, 15, 15);
 					}
 					else
 					{
-						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX]], (float)(view_.GetSideSoftWidth() + 8 + 4), (float)(view_.GetGameHeight() - 17 + 13 - 12));
+						g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], view_.GetSideSoftWidth() + 8 + 4, view_.GetGameHeight() - 17 + 13 - 12);
 					}
-					if (GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX]) > 0)
+					if (GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]) > 0)
 					{
-						g.DrawString(MyFormBase.YEN("両", (long) GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + (int) GameForm.StatusY * 2 + (int) GameForm.StatusX])), (float)(view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4), (float)(view_.GetGameHeight() - 17 + 13 - 12), 4);
+						g.DrawString(MyFormBase.YEN("両", GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX])), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - 12, 4);
 					}
 				}
 				g.SetOrigin(cxx, cxy);
 				g.SetColor(172, 177, 25);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 1), 5, (float)(ch * 3 + 13));
+				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 1, 5, ch * 3 + 13);
 				g.SetColor(121, 78, 0);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 1), 4, (float)(ch * 3 + 13));
+				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 1, 4, ch * 3 + 13);
 				g.SetColor(2, 4, 0);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3) + 3), (float)(d - 24 + 46 + 1), 1, (float)(ch * 3 + 13));
+				g.FillRect(c + (cw * 2 + 10 + 3) + 3, d - 24 + 46 + 1, 1, ch * 3 + 13);
 				g.SetColor(36, 18, 0);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 2), 3, 1);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3) + 1), (float)(d - 24 + 46 + 2), 1, (float)(ch * 3 + 11));
-				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 1 + (ch * 3 + 11)), 3, 1);
+				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 2, 3, 1);
+				g.FillRect(c + (cw * 2 + 10 + 3) + 1, d - 24 + 46 + 2, 1, ch * 3 + 11);
+				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 1 + (ch * 3 + 11), 3, 1);
 				g.SetColor(150, 71, 0);
 				// The scroll thumb's height is the track divided by FormPageMax + 1 pages, and the
 				// +1 keeps the divisor from being zero. Its offset is FormPageNow times that
 				// height.
-				g.FillRect((float)(c + (cw * 2 + 10 + 3)), (float)(d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + 11) / (GameForm.FormPageMax + 1)), 3, (float)((ch * 3 + 11) / (GameForm.FormPageMax + 1)));
+				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + 11) / (GameForm.FormPageMax + 1), 3, (ch * 3 + 11) / (GameForm.FormPageMax + 1));
 				g.SetColor(211, 86, 0);
-				g.FillRect((float)(c + (cw * 2 + 10 + 3) + 1), (float)(d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + 11) / (GameForm.FormPageMax + 1) + 1), 1, (float)((ch * 3 + 11) / (GameForm.FormPageMax + 1) - 2));
+				g.FillRect(c + (cw * 2 + 10 + 3) + 1, d - 24 + 46 + 2 + GameForm.FormPageNow * (ch * 3 + 11) / (GameForm.FormPageMax + 1) + 1, 1, (ch * 3 + 11) / (GameForm.FormPageMax + 1) - 2);
 				// scrollValue_ and select_ are resynced from the game state whenever the page or
 				// the cell differs from the stored selection.
-				if ((int) GameForm.StatusY * 2 + (int) GameForm.StatusX != select_ - scrollValue_ * 2 || GameForm.FormPageNow != scrollValue_)
+				if (GameForm.StatusY * 2 + GameForm.StatusX != select_ - scrollValue_ * 2 || GameForm.FormPageNow != scrollValue_)
 				{
 					scrollValue_ = GameForm.FormPageNow;
-					select_ = (int) GameForm.StatusY * 2 + scrollValue_ * 2 + (int) GameForm.StatusX;
+					select_ = GameForm.StatusY * 2 + scrollValue_ * 2 + GameForm.StatusX;
 				}
 				// The drag area passes FormPageMax + 3 as the range, 3 as the visible rows, and
 				// the cell tag 131072.
@@ -425,18 +425,18 @@ namespace form
 				// FormY 0 puts the cursor on the tabs. Any other value puts it on a grid cell.
 				if (GameForm.FormY == 0)
 				{
-					g.DrawImage(GameForm.imgMain, c + 2 + 40 + 45 * (int) GameForm.FormX + GameForm.KeyAnimeT / 5 % 3, d - 24 + 20 + 12, 66, 0, 16, 10);
+					g.DrawImage(GameForm.imgMain, c + 2 + 40 + 45 * GameForm.FormX + GameForm.KeyAnimeT / 5 % 3, d - 24 + 20 + 12, 66, 0, 16, 10);
 				}
 				else
 				{
-					g.DrawImage(GameForm.imgMain, c - 64 + 122 + 65 * (int) GameForm.StatusX + GameForm.KeyAnimeT / 5 % 3, d - 24 + 80 + (ch + 4) * (int) GameForm.StatusY, 66, 0, 16, 10);
+					g.DrawImage(GameForm.imgMain, c - 64 + 122 + 65 * GameForm.StatusX + GameForm.KeyAnimeT / 5 % 3, d - 24 + 80 + (ch + 4) * GameForm.StatusY, 66, 0, 16, 10);
 				}
 			}
 			// Research list window with two tabs. Tab 0 shows levels and money cost. Tab 1 shows
 			// the four point costs.
 			if (GameForm.ModeForm == 3)
 			{
-				GameForm.DrawWindow(g, 220, 170, 11, MyFormBase.LT("めやす箱") + " " + (int)(GameForm.FormX + 1) + "/2");
+				GameForm.DrawWindow(g, 220, 170, 11, MyFormBase.LT("めやす箱") + " " + (GameForm.FormX + 1) + "/2");
 				GameForm.DrawBox(g, 17, 85, 219, 195);
 				kairo.unity.surface.GameView.AddTouch(g, 1, 24 - GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 3, 16);
 				kairo.unity.surface.GameView.AddTouch(g, 1, 214 + GameForm.KeyAnimeT / 4 % 3, 53, this.apdat_.resCom_.seb[0], 1, 18);
@@ -445,7 +445,7 @@ namespace form
 				if (GameForm.StatusY != select_ - scrollValue_ || GameForm.FormY != scrollValue_)
 				{
 					scrollValue_ = GameForm.FormY;
-					select_ = (int) GameForm.StatusY + scrollValue_;
+					select_ = GameForm.StatusY + scrollValue_;
 				}
 				kairo.unity.surface.GameView.AddTouch(g, 12, 220, 86, 3, 107, 262144, kairo.unity.surface.TouchOption.Create(new int[]{GameForm.ListMax, 6, 131072}).Flag(4));
 				g.SetColor(90, 50, 30);
@@ -480,19 +480,19 @@ namespace form
 					if (GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + GameForm.StatusY]] > 0)
 					{
 						g.SetColor(30, 30, 255);
-						g.DrawString("現在研究を進めています", 120, (float)(210 + b - 12), 2);
+						g.DrawString("現在研究を進めています", 120, 210 + b - 12, 2);
 					}
 					else if (GameForm.KenkyuNoIndex < 4)
 					{
-						g.DrawString(MyFormBase.LT("<0>ポイントが足りません", GameForm.KenkyuName[GameForm.KenkyuNoIndex]), 112, (float)(210 + b - 12), 2);
+						g.DrawString(MyFormBase.LT("<0>ポイントが足りません", GameForm.KenkyuName[GameForm.KenkyuNoIndex]), 112, 210 + b - 12, 2);
 					}
 					else if (GameForm.KenkyuNoIndex == 4)
 					{
-						g.DrawString("研究資金が足りません", 112, (float)(210 + b - 12), 2);
+						g.DrawString("研究資金が足りません", 112, 210 + b - 12, 2);
 					}
 					else if (GameForm.KenkyuNoIndex == 5)
 					{
-						g.DrawString("既に研究中です", 112, (float)(210 + b - 12), 2);
+						g.DrawString("既に研究中です", 112, 210 + b - 12, 2);
 					}
 					g.ClearClip();
 					g.DrawImage(GameForm.imgDataIcon, 192, 186, 0, 59, 15, 27);
@@ -550,7 +550,7 @@ namespace form
 					}
 				}
 				g.SetColor(255, 177, 159);
-				g.FillRect(24, (float)(106 + 16 * GameForm.StatusY - 13), 189, 14);
+				g.FillRect(24, 106 + 16 * GameForm.StatusY - 13, 189, 14);
 				g.DrawImage(GameForm.imgMain, 213 - GameForm.KeyAnimeT / 5 % 3, 106 + 16 * GameForm.StatusY - 13 + 2, 66, 0, 16, 10);
 				a = 0;
 				while (a < 6)
@@ -598,16 +598,16 @@ namespace form
 							{
 								g.SetColor(30, 30, 30);
 							}
-							g.DrawString(this.LF("11,,+1"), MyFormBase.LT("Lv.<0>", (long) GameForm.KentikuLevel[GameForm.List[GameForm.FormY + a]]), 120, 106 + 16 * a - 12);
+							g.DrawString(this.LF("11,,+1"), MyFormBase.LT("Lv.<0>", GameForm.KentikuLevel[GameForm.List[GameForm.FormY + a]]), 120, 106 + 16 * a - 12);
 							if (GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + a]] > 0)
 							{
 								g.SetColor(30, 30, 255);
-								g.DrawString(this.LF("11,,+1"), MyFormBase.LT("研究中 <0>%", (long)(GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + a]] * 100 / GameForm.KentikuMaxKenkyu)), 210, 106 + 16 * a - 12, 4);
+								g.DrawString(this.LF("11,,+1"), MyFormBase.LT("研究中 <0>%", GameForm.KentikuTimeKenkyu[GameForm.List[GameForm.FormY + a]] * 100 / GameForm.KentikuMaxKenkyu), 210, 106 + 16 * a - 12, 4);
 							}
 							else
 							{
 								g.SetColor(30, 30, 30);
-								g.DrawString(this.LF("11,,+1"), MyFormBase.YEN("両", (long) GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + a], 4)), 210, 106 + 16 * a - 12, 4);
+								g.DrawString(this.LF("11,,+1"), MyFormBase.YEN("両", GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + a], 4)), 210, 106 + 16 * a - 12, 4);
 							}
 						}
 						else
@@ -644,7 +644,7 @@ namespace form
 				{
 					this.TSubMenuY = this.view_.GetGameHeight() - (3 + ((str3.Length) * 26));
 				}
-				this.DrawMenu(g, str3, this.TSubMenuX, this.TSubMenuY, (int) GameForm.StatusY);
+				this.DrawMenu(g, str3, this.TSubMenuX, this.TSubMenuY, GameForm.StatusY);
 			}
 		}
 	}

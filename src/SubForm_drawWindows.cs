@@ -227,7 +227,7 @@ namespace form
 							{
 								g.SetColor(30, 30, 30);
 								g.DrawString(GameForm.JobName[GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 48, 106 + 16 * t - 12);
-								g.DrawImage(GameForm.imgMain, 83, (float)(106 + 16 * t - 11), 131+10*GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 20 + GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]]/5*12, 10, 12);
+								g.DrawImage(GameForm.imgMain, 83, 106 + 16 * t - 11, 131+10*GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]], 20 + GameForm.ZyuminJobLevel[GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]]][GameForm.HumanJobIndex[GameForm.List[GameForm.FormY + t]]]/5*12, 10, 12);
 								for (t2 = 0; t2 < 4; t2++)
 								{
 									if (GameForm.ZyuminParaNow_(GameForm.HumanZyumin[GameForm.List[GameForm.FormY + t]], 3 - t2) >= 80)
@@ -244,7 +244,7 @@ namespace form
 						else if (GameForm.FormPageNow == 1)
 						{
 							g.SetColor(30, 30, 30);
-							g.DrawString(GameForm.KentikuName[(int)GameForm.List[GameForm.FormY + t]], 28, 106 + 16 * t - 12);
+							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormY + t]], 28, 106 + 16 * t - 12);
 							if (GameForm.FormX == 0)
 							{
 								int ZyuminMutumi = 0;
@@ -291,7 +291,7 @@ namespace form
 							g.SetColor(30, 30, 30);
 							g.DrawString(LT("<0>位",(GameForm.FormY+t+1)),28,106+16*t-12);
 							g.SetClip(52,0,120,240);
-							g.DrawString(LT(GameForm.KentikuName[(int)GameForm.BillKentiku[GameForm.List[GameForm.FormY + t]]])+" "+GameForm.BillName[GameForm.List[GameForm.FormY + t]],52,106+16*t-12);
+							g.DrawString(LT(GameForm.KentikuName[GameForm.BillKentiku[GameForm.List[GameForm.FormY + t]]])+" "+GameForm.BillName[GameForm.List[GameForm.FormY + t]],52,106+16*t-12);
 							g.ClearClip();
 							GameForm.DrawYen(g, 208, 106 + 16 * t - 10, GameForm.CallBillKokudaka(GameForm.List[GameForm.FormY + t]), 0, 1, 3);
 						}

@@ -23,20 +23,20 @@ namespace form
       }
       // MenuSubTime climbs by one per draw and stops at 3, so the clip opens the menu in thirds:
       // widths 79*1/3=26, then 52, then the full 79.
-      g.SetClip((float)(tx+1), (float)(ty + 20 - 18 - 1), (float)(79 * GameForm.MenuSubTime / 3), 1f);
-      g.DrawScaledImage(GameForm.imgInterface0, (float)(tx+1), (float)(ty + 20 - 18 - 1), 79f, 1f, 102, 65, 73, 1);
+      g.SetClip(tx+1, ty + 20 - 18 - 1, 79 * GameForm.MenuSubTime / 3, 1f);
+      g.DrawScaledImage(GameForm.imgInterface0, tx+1, ty + 20 - 18 - 1, 79f, 1f, 102, 65, 73, 1);
       for (int i = 0; i < T_Menu.Length; i++)
       {
-        g.SetClip((float)(tx + 1), (float)(ty + 20 - 18 + i * 26), (float)(79 * GameForm.MenuSubTime / 3), (float)(26 * GameForm.MenuSubTime / 3));
-        g.DrawScaledImage(GameForm.imgInterface0,(float)(tx + 1), (float)(ty + 20 - 18 + i * 26), 79f, 26f, 102, 66, 73, 21);
+        g.SetClip(tx + 1, ty + 20 - 18 + i * 26, 79 * GameForm.MenuSubTime / 3, 26 * GameForm.MenuSubTime / 3);
+        g.DrawScaledImage(GameForm.imgInterface0,tx + 1, ty + 20 - 18 + i * 26, 79f, 26f, 102, 66, 73, 21);
 			// The touch id is TOUCH_DIRECT combined with the row index, so a tap reports which row
 			// was hit.
 			GameView.AddTouch(g,9,tx+1, ty+20-18+i*26, 79, 26,(GameView.TOUCH_DIRECT | i));
       }
-      g.SetClip((float)(tx+1), (float)(ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26), (float)(79 * GameForm.MenuSubTime / 3), 1f);
-      g.DrawScaledImage(GameForm.imgInterface0,(float)(tx+1), (float)(ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26), 79f, 1f, 102, 108, 73, 1);
+      g.SetClip(tx+1, ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26, 79 * GameForm.MenuSubTime / 3, 1f);
+      g.DrawScaledImage(GameForm.imgInterface0,tx+1, ty + 20 - 18 + 26 * (T_Menu.Length - 1) + 26, 79f, 1f, 102, 108, 73, 1);
       g.ClearClip();
-      g.DrawScaledImage(GameForm.imgInterface0,(float)(tx+1), (float)(ty + 20 - 18 + TStatusY * 26), 79f, 26f, 102, 87, 73, 21);
+      g.DrawScaledImage(GameForm.imgInterface0,tx+1, ty + 20 - 18 + TStatusY * 26, 79f, 26f, 102, 87, 73, 21);
       g.SetColor(23, 40, 91);
       for (int j = 0; j < T_Menu.Length; j++)
       {
@@ -48,11 +48,11 @@ namespace form
         {
           g.SetColor(60, 40, 10);
         }
-        g.DrawString(LF("11,-2"), T_Menu[j], (float)(tx + 10), (float)(ty + 20 - 19 + 26 * j + 12 + 4 - 7));
+        g.DrawString(LF("11,-2"), T_Menu[j], tx + 10, ty + 20 - 19 + 26 * j + 12 + 4 - 7);
       }
       this.canvas_.SetLinearFilterEnable(linearFilterEnable);
       // KeyAnimeT/7%2 shifts the cursor one pixel, alternating every 7 ticks.
-      g.DrawImage(GameForm.imgMain, (float)(tx - 51 + 120 + GameForm.KeyAnimeT / 7 % 2), (float)(ty + 20 - 19 + TStatusY * 26 + 7), 66, 0, 16, 10);
+      g.DrawImage(GameForm.imgMain, tx - 51 + 120 + GameForm.KeyAnimeT / 7 % 2, ty + 20 - 19 + TStatusY * 26 + 7, 66, 0, 16, 10);
       // The origin was reset to 0,0 for drawing and is put back for the caller.
       g.SetOrigin(originX, originY);
     }

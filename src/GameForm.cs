@@ -135,8 +135,6 @@ namespace form
 		public static short[] KentikuPointIndex = new short[PMAX];
 		public static int[][] KaishaPList = Jagged<int>(PMAX, BMAX);
 		public static int[] KaishaPListMax = new int[PMAX];
-		// The count of buildings of each point, as the lists show it: the same array.
-		public static int[] KentikuPointMax = KaishaPListMax;
 
 		// Meet-ups, tour groups and trips.
 		public static int MeetIndex;

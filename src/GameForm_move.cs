@@ -1,5 +1,3 @@
-using form;
-
 namespace form {
 public partial class GameForm {
     /// <summary>

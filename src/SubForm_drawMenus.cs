@@ -23,7 +23,6 @@ namespace form
 			int b;
 			int c;
 			int d;
-			kairo.unity.ui.Font font0 = g.GetFont(null);
 			g.ClearClip();
 			int cxx = g.GetOriginX();
 			int cxy = g.GetOriginY();

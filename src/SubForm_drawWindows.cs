@@ -20,7 +20,6 @@ namespace form
 			if (GameForm.ModeForm == 12)
 			{
 				int UseWindow = 0;
-				int RightTouch = 0;
 				// リスト画面
 				if (GameForm.FormPageNow == 0)
 				{
@@ -45,7 +44,7 @@ namespace form
 					GameForm.DrawWindow(g, 220, 170, 11, "お店の石高トップ10");
 				}
 				if (UseWindow==1){
-					//[new]左右タッチ
+					//左右タッチ
 					GameView.AddTouch(g,1,24-GameForm.KeyAnimeT/4%3,53,apdat_.resCom_.seb[0],3,16) ;
 					GameView.AddTouch(g,1,214+GameForm.KeyAnimeT/4%3,53,apdat_.resCom_.seb[0],1,18) ;
 				}
@@ -57,7 +56,7 @@ namespace form
 						scrollValue_ = GameForm.FormY;
 						select_ = GameForm.StatusY + scrollValue_;
 					}
-					//[new]スクロールバー
+					//スクロールバー
 					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
 					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					if (GameForm.FormX == 0)
@@ -84,7 +83,7 @@ namespace form
 						g.DrawImage(GameForm.imgMain, 79, 71, 77, 10, 16, 10);
 						if (GameForm.FormY + GameForm.StatusY < GameForm.ListMax)
 						{
-							if (GameForm.KaishaPListMax[26]==0) //[new]
+							if (GameForm.KaishaPListMax[26]==0)
 							{
 								g.SetColor(60, 100, 200);
 								g.DrawString("お城があると転職できます", 120, 198,2);
@@ -104,7 +103,7 @@ namespace form
 						scrollValue_ = GameForm.FormY;
 						select_ = GameForm.StatusY + scrollValue_;
 					}
-					//[new]スクロールバー
+					//スクロールバー
 					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
 					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					g.SetColor(60, 100, 200);
@@ -151,7 +150,7 @@ namespace form
 						scrollValue_ = GameForm.FormY;
 						select_ = GameForm.StatusY + scrollValue_;
 					}
-					//[new]スクロールバー
+					//スクロールバー
 					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
 					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
@@ -168,7 +167,7 @@ namespace form
 						scrollValue_ = GameForm.FormY;
 						select_ = GameForm.StatusY + scrollValue_;
 					}
-					//[new]スクロールバー
+					//スクロールバー
 					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
 					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
@@ -185,7 +184,7 @@ namespace form
 						scrollValue_ = GameForm.FormY;
 						select_ = GameForm.StatusY + scrollValue_;
 					}
-					//[new]スクロールバー
+					//スクロールバー
 					if (GameForm.ListMax>6){GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}).Flag(4));}
 					else {GameView.AddTouch(g,12,220,86,3,107,0x40000,TouchOption.Create(new int[]{GameForm.ListMax,6,2*65536}));}
 					//施設
@@ -202,7 +201,7 @@ namespace form
 				{
 					if (GameForm.FormY + t < GameForm.ListMax)
 					{
-						//[new]タッチカーソル修正
+						//タッチカーソル
 						GameView.AddTouch(g,11,24,106+16*t-13,189,14,0x20000|scrollValue_+t,TouchOption.Create().Margin(20,20,0,0));
 						if (GameForm.FormPageNow == 0)
 						{
@@ -257,7 +256,7 @@ namespace form
 								}
 								g.DrawString(YEN("両", ZyuminMutumi), 208, 106+16*t-12, 4);
 								g.SetColor(30, 30, 30);
-								g.DrawString(LT("<0>個", (GameForm.KentikuPointMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]])), 146, 106+16*t-12, 4);
+								g.DrawString(LT("<0>個", GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]]), 146, 106+16*t-12, 4);
 							}
 							else
 							{
@@ -625,8 +624,6 @@ namespace form
 			int sw = view_.GetSideSoftWidth(); 
 			int gameWidth = main.AppData.ClampMin(view_.GetGameWidth(), 240 + sw * 2);
 			float s = ((float)gameWidth - sw*2) / 240f;
-			float WY = sw - 1*s, TMY = 116*s;
-			float tabH=20f;
 			if (GameForm.ModeForm == 16)
 			{
 				int oldOriginX = g.GetOriginX(), oldOriginY = g.GetOriginY();

@@ -39,8 +39,8 @@ namespace form
 		{
 			if (type_ == 9)
 			{
-				_draw2(g);
-				_draw4(g);
+				DrawMenus(g);
+				DrawWindows(g);
 			}
 			else if (type_ == 1 || type_ == 2)
 			{
@@ -130,7 +130,7 @@ namespace form
 		}
 
 		/// <summary>The side menu.</summary>
-		private void Update1()
+		private void UpdateSideMenu()
 		{
 			if (GameForm.ModeMenu != 1 || GameForm.ModeForm != 0)
 			{
@@ -155,7 +155,7 @@ namespace form
 		}
 
 		/// <summary>The building picker: tabs, then cells; select builds on the pointer's cell.</summary>
-		private void Update2()
+		private void UpdatePicker()
 		{
 			if (GameForm.ModeForm != 1)
 			{
@@ -221,7 +221,7 @@ namespace form
 		}
 
 		/// <summary>The research list.</summary>
-		private void Update3()
+		private void UpdateResearch()
 		{
 			if (GameForm.ModeForm != 3)
 			{
@@ -243,7 +243,7 @@ namespace form
 		}
 
 		/// <summary>The submenus 6, 17 and 19, and what the forms pushed from them answer.</summary>
-		private void Update4()
+		private void UpdateSubmenus()
 		{
 			if (dialog_ != null)
 			{
@@ -322,7 +322,7 @@ namespace form
 		}
 
 		/// <summary>The windows: lists, territory, conversation, message and minimap.</summary>
-		private void Update5()
+		private void UpdateWindows()
 		{
 			int selected = GameForm.FormY + GameForm.StatusY;
 			if (GameForm.ModeForm == 12)

@@ -16,7 +16,7 @@ namespace form
 		/// call and set only while the side menu is drawn, so the system submenu reads this frame's
 		/// position.
 		/// </summary>
-		private void _draw2(kairo.unity.ui.Graphics g)
+		private void DrawMenus(kairo.unity.ui.Graphics g)
 		{
 
 			int a;
@@ -24,8 +24,8 @@ namespace form
 			int c;
 			int d;
 			g.ClearClip();
-			int cxx = g.GetOriginX();
-			int cxy = g.GetOriginY();
+			int originX = g.GetOriginX();
+			int originY = g.GetOriginY();
 			g.SetOrigin(0, 0);
 			this.TSubMenuX = 0;
 			this.TSubMenuY = 0;
@@ -103,13 +103,13 @@ namespace form
 					a++;
 				}
 			}
-			g.SetOrigin(cxx, cxy);
+			g.SetOrigin(originX, originY);
 			// The status bar is shown in the base view with the menu open and in forms 8, 17 and
 			// 19.
 			if (GameForm.ModeForm == 0 && GameForm.ModeMenu == 1 || GameForm.ModeForm == 8 || GameForm.ModeForm == 17 || GameForm.ModeForm == 19)
 			{
-				cxx = g.GetOriginX();
-				cxy = g.GetOriginY();
+				originX = g.GetOriginX();
+				originY = g.GetOriginY();
 				g.SetOrigin(0, 0);
 				int kh = -1;
 				a = 0;
@@ -168,12 +168,12 @@ namespace form
 						a++;
 					}
 				}
-				g.SetOrigin(cxx, cxy);
+				g.SetOrigin(originX, originY);
 			}
 			if (GameForm.ModeMenu == 1)
 			{
-				cxx = g.GetOriginX();
-				cxy = g.GetOriginY();
+				originX = g.GetOriginX();
+				originY = g.GetOriginY();
 				g.SetOrigin(0, 0);
 				c = 8;
 				d = 28;
@@ -183,7 +183,7 @@ namespace form
 					// the pointer twitch.
 					g.DrawImage(GameForm.imgMain, c + 3 + 40 + GameForm.KeyAnimeT / 6 % 2 + 29, d + 8 + 26 * GameForm.MenuSubY, 66, 0, 16, 10);
 				}
-				g.SetOrigin(cxx, cxy);
+				g.SetOrigin(originX, originY);
 			}
 			g.SetColor(0, 255, 0);
 			// Building picker. It shows a two-column, three-row grid of the buildings whose
@@ -368,8 +368,8 @@ namespace form
 				// 3 pixels.
 				kairo.unity.surface.GameView.AddTouch(g, 18, c - 1 - this.loopCounter_ % 20 / 5, d + 10, this.apdat_.resCom_.seb[0], 3, 16, kairo.unity.surface.TouchOption.Create().Margin(20, 5, 20, 5));
 				kairo.unity.surface.GameView.AddTouch(g, 18, c - 1 + 147 + this.loopCounter_ % 20 / 5, d + 10, this.apdat_.resCom_.seb[0], 1, 18, kairo.unity.surface.TouchOption.Create().Margin(5, 20, 20, 5));
-				cxx = g.GetOriginX();
-				cxy = g.GetOriginY();
+				originX = g.GetOriginX();
+				originY = g.GetOriginY();
 				g.SetOrigin(0, 0);
 				g.DrawScaledImage(GameForm.imgInterface0, view_.GetSideSoftWidth(), view_.GetGameHeight() - 21, global::main.AppData.ClampMin(view_.GetGameWidth(), 240 + view_.GetSideSoftWidth() * 2) - view_.GetSideSoftWidth() * 2, 21 * GameForm.MenuTime[1] / 3, 0, 25, 240, 21 * GameForm.MenuTime[1] / 3);
 				g.SetColor(51, 26, 89);
@@ -393,7 +393,7 @@ namespace form
 						g.DrawString(MyFormBase.YEN("両", GameForm.KentikuHiyou_(GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX])), view_.GetGameWidth() - view_.GetSideSoftWidth() - 8 - 4, view_.GetGameHeight() - 17 + 13 - 12, 4);
 					}
 				}
-				g.SetOrigin(cxx, cxy);
+				g.SetOrigin(originX, originY);
 				g.SetColor(172, 177, 25);
 				g.FillRect(c + (cw * 2 + 10 + 3), d - 24 + 46 + 1, 5, ch * 3 + 13);
 				g.SetColor(121, 78, 0);
@@ -502,17 +502,17 @@ namespace form
 					{
 						// A point shortage overrides a money shortage because it is checked
 						// afterwards. Among point shortages, the highest index wins.
-						int Noplus = -1;
+						int noCostIndex = -1;
 						if (GameForm.Shikin < GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + GameForm.StatusY], 4))
 						{
-							Noplus = 4;
+							noCostIndex = 4;
 						}
 						b = 0;
 						while (b < 4)
 						{
 							if (GameForm.KenkyuPoint[b] < GameForm.KenkyuCost(0, GameForm.List[GameForm.FormY + GameForm.StatusY], b))
 							{
-								Noplus = b;
+								noCostIndex = b;
 							}
 							b++;
 						}
@@ -521,12 +521,12 @@ namespace form
 							g.SetColor(30, 30, 255);
 							g.DrawString("現在研究を進めています", 120, 198, 2);
 						}
-						else if (Noplus >= 0 && Noplus <= 3)
+						else if (noCostIndex >= 0 && noCostIndex <= 3)
 						{
 							g.SetColor(255, 30, 30);
 							g.DrawString("研究ポイントが不足", 120, 198, 2);
 						}
-						else if (Noplus == 4)
+						else if (noCostIndex == 4)
 						{
 							g.SetColor(255, 30, 30);
 							g.DrawString("研究資金が足りません", 120, 198, 2);

@@ -9,11 +9,11 @@ namespace form
 	public partial class SubForm : MyFormBase
 	{
 		// ======================================================
-		// _draw4 — 領地表示とモーダルフォーム
+		// DrawWindows — 領地表示とモーダルフォーム
 		// ======================================================
-		private void _draw4(Graphics g)
+		private void DrawWindows(Graphics g)
 		{
-			var enc        = g.GetFont();
+			var font        = g.GetFont();
 
 			int t, t2;
 			string townLabel;
@@ -117,18 +117,18 @@ namespace form
 						g.SetColor(60, 100, 200);
 						g.DrawString("配置", 146, 70,4);
 						g.DrawString("利益/年", 212, 70,4);
-						int ZyuminMutumi = 0;
+						int RiekiSum = 0;
 						for (var cnt1 = 0; cnt1 < GameForm.ListMax; cnt1++){
 							for(var cnt2=0;cnt2<GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[cnt1]]];cnt2++)
-								{ZyuminMutumi += GameForm.BillRieki[GameForm.KaishaPList[GameForm.KentikuPoint[GameForm.List[cnt1]]][cnt2]];}
+								{RiekiSum += GameForm.BillRieki[GameForm.KaishaPList[GameForm.KentikuPoint[GameForm.List[cnt1]]][cnt2]];}
 						}
-						if (ZyuminMutumi < 0){
+						if (RiekiSum < 0){
 							g.SetColor(255, 30, 30);
 						} 
 						else {
 							g.SetColor(30, 30, 30);
 						}
-						g.DrawString(YEN("両",ZyuminMutumi), 208, 198,4);
+						g.DrawString(YEN("両",RiekiSum), 208, 198,4);
 					}
 					else
 					{
@@ -246,15 +246,15 @@ namespace form
 							g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormY + t]], 28, 106 + 16 * t - 12);
 							if (GameForm.FormX == 0)
 							{
-								int ZyuminMutumi = 0;
+								int RiekiSum = 0;
 								for(var cnt2=0;cnt2<GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]];cnt2++)
-									{ZyuminMutumi += GameForm.BillRieki[GameForm.KaishaPList[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]][cnt2]];}
-								if (ZyuminMutumi < 0){
+									{RiekiSum += GameForm.BillRieki[GameForm.KaishaPList[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]][cnt2]];}
+								if (RiekiSum < 0){
 									g.SetColor(255, 30, 30);
 								} else {
 									g.SetColor(30, 30, 30);
 								}
-								g.DrawString(YEN("両", ZyuminMutumi), 208, 106+16*t-12, 4);
+								g.DrawString(YEN("両", RiekiSum), 208, 106+16*t-12, 4);
 								g.SetColor(30, 30, 30);
 								g.DrawString(LT("<0>個", GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormY + t]]]), 146, 106+16*t-12, 4);
 							}
@@ -698,8 +698,8 @@ namespace form
 				g.DrawString(townLabel, gameWidth / 2, TMapY - 24 + 1,2);
 				g.SetColor(240, 240, 240);
 				g.DrawString(townLabel, gameWidth / 2, TMapY - 24,2);
-				g.DrawImage(GameForm.imgDataIcon, gameWidth / 2 - enc.StringWidth(townLabel) / 2 - 13 - 6, TMapY - 24-2, 54, 59, 13, 14);
-				g.DrawImage(GameForm.imgDataIcon, gameWidth / 2 + enc.StringWidth(townLabel) / 2 + 6, TMapY - 24-2, 54, 59, 13, 14);
+				g.DrawImage(GameForm.imgDataIcon, gameWidth / 2 - font.StringWidth(townLabel) / 2 - 13 - 6, TMapY - 24-2, 54, 59, 13, 14);
+				g.DrawImage(GameForm.imgDataIcon, gameWidth / 2 + font.StringWidth(townLabel) / 2 + 6, TMapY - 24-2, 54, 59, 13, 14);
 				for (t = 0; t < 6; t++)
 				{
 					g.SetColor(0, 0, 0);

@@ -200,11 +200,11 @@ namespace form
         {
           canvas_.ClearKeyBuffer();
         }
-        Update1();
-        Update2();
-        Update3();
-        Update4();
-        Update5();
+        UpdateSideMenu();
+        UpdatePicker();
+        UpdateResearch();
+        UpdateSubmenus();
+        UpdateWindows();
         GameForm.SoftKeyChange();
         SetSoftLabel(GameForm.SoftLabelTemp1, GameForm.SoftLabelTemp2, null, null);
 

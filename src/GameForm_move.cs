@@ -644,28 +644,28 @@ public partial class GameForm {
                                             // edge, or the -1/+1 indexing goes out of range.
                                             rp1 = BillPointX[(int)HumanHome[a]];
                                             rp2 = BillPointY[(int)HumanHome[a]];
-                                            if (MapIndex[(int)rp1][rp2 - 1] == 1 && MapData[(int)rp1][rp2 - 1] >= 40 && MapData[(int)rp1][rp2 - 1] < 60) {
+                                            if (MapIndex[rp1][rp2 - 1] == 1 && MapData[rp1][rp2 - 1] >= 40 && MapData[rp1][rp2 - 1] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[rp1 + 1][(int)rp2] == 1 && MapData[rp1 + 1][(int)rp2] >= 40 && MapData[rp1 + 1][(int)rp2] < 60) {
+                                            if (MapIndex[rp1 + 1][rp2] == 1 && MapData[rp1 + 1][rp2] >= 40 && MapData[rp1 + 1][rp2] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[(int)rp1][rp2 + 1] == 1 && MapData[(int)rp1][rp2 + 1] >= 40 && MapData[(int)rp1][rp2 + 1] < 60) {
+                                            if (MapIndex[rp1][rp2 + 1] == 1 && MapData[rp1][rp2 + 1] >= 40 && MapData[rp1][rp2 + 1] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[rp1 - 1][(int)rp2] == 1 && MapData[rp1 - 1][(int)rp2] >= 40 && MapData[rp1 - 1][(int)rp2] < 60) {
+                                            if (MapIndex[rp1 - 1][rp2] == 1 && MapData[rp1 - 1][rp2] >= 40 && MapData[rp1 - 1][rp2] < 60) {
                                                 kai = 1;
                                             }
-                                            if (MapIndex[(int)rp1][rp2 - 1] == 1 && MapData[(int)rp1][rp2 - 1] >= 140 && MapData[(int)rp1][rp2 - 1] < 160) {
+                                            if (MapIndex[rp1][rp2 - 1] == 1 && MapData[rp1][rp2 - 1] >= 140 && MapData[rp1][rp2 - 1] < 160) {
                                                 kainomiya = 1;
                                             }
-                                            if (MapIndex[rp1 + 1][(int)rp2] == 1 && MapData[rp1 + 1][(int)rp2] >= 140 && MapData[rp1 + 1][(int)rp2] < 160) {
+                                            if (MapIndex[rp1 + 1][rp2] == 1 && MapData[rp1 + 1][rp2] >= 140 && MapData[rp1 + 1][rp2] < 160) {
                                                 kainomiya = 1;
                                             }
-                                            if (MapIndex[(int)rp1][rp2 + 1] == 1 && MapData[(int)rp1][rp2 + 1] >= 140 && MapData[(int)rp1][rp2 + 1] < 160) {
+                                            if (MapIndex[rp1][rp2 + 1] == 1 && MapData[rp1][rp2 + 1] >= 140 && MapData[rp1][rp2 + 1] < 160) {
                                                 kainomiya = 1;
                                             }
-                                            if (MapIndex[rp1 - 1][(int)rp2] == 1 && MapData[rp1 - 1][(int)rp2] >= 140 && MapData[rp1 - 1][(int)rp2] < 160) {
+                                            if (MapIndex[rp1 - 1][rp2] == 1 && MapData[rp1 - 1][rp2] >= 140 && MapData[rp1 - 1][rp2] < 160) {
                                                 kainomiya = 1;
                                             }
                                             // jl_sum adds up the first five job levels and is the

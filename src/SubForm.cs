@@ -59,7 +59,7 @@ namespace form
 						g.FillRect(x - 25, 126 + 8 * lines.Length, 50, 16);
 					}
 					g.DrawString(selectButtons_[i], x, 128 + 8 * lines.Length, 2);
-					kairo.unity.surface.GameView.AddTouch(g, 3, x - 25, 126 + 8 * lines.Length, 50, 16, 0x20000 | i);
+					kairo.unity.surface.GameView.AddTouch(g, 3, x - 25, 126 + 8 * lines.Length, 50, 16, kairo.unity.surface.GameView.TOUCH_DIRECT | i);
 				}
 			}
 			else if (type_ == TYPE_SAVE_MENU)
